@@ -159,7 +159,7 @@ public class AchievementBox : UIBoxBase
 	{
 		playTime = 0.3f;
 
-		UIController.Instance.Hide(UIBoxType.ConversionCenterBox);
+		UIController.Instance.Hide(UIBoxType.AchievementBox);
 
 		// Slides to (0,-1000,0), the opposite side from where Show starts, and deactivates when
 		// done.

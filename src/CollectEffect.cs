@@ -14,7 +14,7 @@ public class CollectEffect : MonoBehaviour {
 	float value2;
 	
 	public void AnimEffectBezier(){
-	
+		StartCoroutine(BezierEffect());
 	}
 	
 	public void AnimEffectDirect(){

@@ -15,7 +15,17 @@ public class CollectEffectManager : MonoBehaviour {
 		coinList.Clear();
 	}
 	
+	/// <summary>
+	/// Flies one collect effect from the pool; while maxNum are already flying, no more is added.
+	/// </summary>
 	public void Place(string name,Vector3 pos){
+		if(coinList.Count >= maxNum){
+			return;
+		}
+		Transform effect = itemPool.Spawn(name);
+		effect.position = pos;
+		coinList.Add(effect);
+		effect.GetComponent<CollectEffect>().AnimEffectBezier();
 	}
 	
 	/// <summary>

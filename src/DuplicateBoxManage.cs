@@ -117,6 +117,9 @@ public class DuplicateBoxManage:UIBoxBase
 	{
 		if (!SingletonBase<PayJsonData>.Instance.GetIsActivedState (PayJsonType.Jubaopeng))
 			return;
+
+		ShopSureBox.Instance.InitData (1);
+		UIController.Instance.Show (UIBoxType.ShopSureBox);
 	}
 
 	void ShowPowerGiftBox ()

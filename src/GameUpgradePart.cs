@@ -135,7 +135,6 @@ public class GameUpgradePart : MonoBehaviour {
 	private void GiftBoxCallBack()
 	{
 		AudioManger.Instance.PlaySound(AudioManger.SoundName.CashMachine, 101, 0f);
-		SingletonBase<PlayerData>.Instance.ReduceItemNum(upgradeType, upgradeCount);
 		SetPlayerData();
 	}
 

@@ -89,7 +89,7 @@ public class MBridge : ObstacleBase
                 yield break;
             }
 
-            if (MonoSingletonBase<GameData>.Instance.IsPause)
+            while (MonoSingletonBase<GameData>.Instance.IsPause)
             {
                 yield return 0;
             }

@@ -195,7 +195,7 @@ public class MeiriAchievementBox : UIBoxBase
 	// 隐藏
 	public override void Hide()
 	{
-		UIController.Instance.Hide(UIBoxType.AchievementBox);
+		UIController.Instance.Hide(UIBoxType.MeiriAchievementBox);
 
 		playTime = 0.3f;
 		transform.DOLocalMove(-hidePos, playTime).SetEase(Ease.OutBack).OnComplete(HideCall);

@@ -210,11 +210,16 @@ public class NewPlayerGuide : MonoBehaviour {
             {
                 case GuideType.Left:
                     PlayerController.Instance.SetPlayerInput(PlayerController.DirectionInput.Left);
+                    // The last hint may be shown as Left too: it ends the guide like Right.
+                    if (isFinishNewPlayerGuide)
+                    {
+                        StartCoroutine("HideNewPlayerGuide");
+                    }
                     break;
                 case GuideType.Right:
                     PlayerController.Instance.SetPlayerInput(PlayerController.DirectionInput.Right);
-                    // Only the Right step ends the guide, and only once isFinishNewPlayerGuide has
-                    // been set.
+                    // The Left or Right step ends the guide, once isFinishNewPlayerGuide has been
+                    // set.
                     if (isFinishNewPlayerGuide)
                     {
                         // Started by name, so renaming HideNewPlayerGuide breaks this call without

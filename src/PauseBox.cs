@@ -2,7 +2,6 @@ using UnityEngine;
 
 using DG.Tweening;
 using System;
-using EasyUI.Helpers;
 
 public class PauseBox : UIBoxBase {
     public static PauseBox Instance;
@@ -42,25 +41,25 @@ public class PauseBox : UIBoxBase {
     //隐藏坐标点
     Vector3 hidePos = new Vector3(1000, 0, 0);
     Vector3 topHidePos = new Vector3(0, 1000, 0);
-    /// <summary>
-    /// Subscribes UpdateModel so a model change refreshes the upgrade panel; Hide removes the
-    /// subscription.
-    /// </summary>
     public override void Init()
     {
         Instance = this;
         //获取当前模型
         int curModel = PlayerData.Instance.GetSelectedModel();
        
-        // Counts and play time are read once here; Show does not refresh them.
         InitBox();
         UpdateModel(curModel);
-        PlayerData.Instance.UpdateModelChangeEvent += UpdateModel;
     }
+    /// <summary>
+    /// Refreshes the counts and play time, and subscribes UpdateModel so a model change refreshes
+    /// the upgrade panel; Hide removes the subscription.
+    /// </summary>
     public override void Show()
     {
         // Hide does not clear this pause; it hands over to ResumeBox.
         GameData.Instance.IsPause = true;
+        InitBox();
+        PlayerData.Instance.UpdateModelChangeEvent += UpdateModel;
         gameObject.SetActive(true);
         transform.localPosition = GlobalConst.RightHidePos;
         // Kills any running tween so a repeated Show restarts the slide from the right instead of

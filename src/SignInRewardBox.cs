@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using DG.Tweening;
-using Com.Cynotra.GreedyMonsterLite;
 
 /// <summary>
 /// 签到奖励框

@@ -1,6 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using Com.Cynotra.GreedyMonsterLite;
 
 /// <summary>
 /// 技能框

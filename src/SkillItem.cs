@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Com.Cynotra.GreedyMonsterLite;
 
 /// <summary>
 /// 技能项

@@ -24,9 +24,8 @@ public class Spring : PropsBase {
         float flytime = 2;
         while (flytime > 0)
         {
-            // While paused it waits one extra frame, but the loop still advances on the next
-            // frame.
-            if (MonoSingletonBase<GameData>.Instance.IsPause)
+            // While paused it waits, as every other loop does.
+            while (MonoSingletonBase<GameData>.Instance.IsPause)
             {
                 yield return 0;
             }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Com.Cynotra.GreedyMonsterLite;
 
 /// <summary>
 /// 单个声望项

@@ -488,6 +488,9 @@ public class UIController : MonoBehaviour {
             case UIBoxType.AchievementBox:
                 curBoxType = AchievementBoxScr.preBoxType;
                 break;
+            case UIBoxType.MeiriAchievementBox:
+                curBoxType = MeiriAchievementBoxSrc.preBoxType;
+                break;
             case UIBoxType.ActivityBox:
                 curBoxType = ActivityBoxScr.preBoxType;
                 break;

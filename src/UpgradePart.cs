@@ -132,7 +132,6 @@ public class UpgradePart : MonoBehaviour {
 
     void GiftBoxCallBack() {
         AudioManger.Instance.PlaySound(AudioManger.SoundName.CashMachine, 101);
-        SingletonBase<PlayerData>.Instance.ReduceItemNum(upgradeType, upgradeCount);
         SetPlayerData();
     }
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ExtendEvent;
 public class WinItem : PropsBase
 {
     public ParticleSystem delayShowParticle;
