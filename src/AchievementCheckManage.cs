@@ -308,6 +308,7 @@ public enum AchievementType
     Meiri_FinishQuestion,
     Meiri_Share,
     Meiri_GetItem,
+    Meiri_TotalUsePropCount,
 
     //新手成就
     Beginner_ScoreCount,

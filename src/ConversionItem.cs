@@ -21,7 +21,7 @@ public class ConversionItem : MonoBehaviour
     public int curCount;
     public int chargeCount;
 
-    private string itemType;
+    private PlayerData.ItemType itemType;
     private string targetItemType;
 
     public void InitItem(int id)

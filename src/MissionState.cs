@@ -297,8 +297,8 @@ public class MissionState : MonoBehaviour {
 	/// <returns><c>true</c> if this instance is change win; otherwise, <c>false</c>.</returns>
 	bool IsChangeWin()
 	{
-		if(GameData.Instance.curPlayerState==PlayerState.Enlarge||GameData.Instance.curPlayerState==PlayerState.Fly
-			||GameData.Instance.curPlayerState==PlayerState.PreFly||GameData.Instance.curPlayerState==PlayerState.SpringJump){
+		if(GameData.Instance.CurPlayerState==PlayerState.Enlarge||GameData.Instance.CurPlayerState==PlayerState.Fly
+			||GameData.Instance.CurPlayerState==PlayerState.PreFly||GameData.Instance.CurPlayerState==PlayerState.SpringJump){
 			return true;
 		}
 		return false;

@@ -65,7 +65,7 @@ public class PlayerInfo : MonoBehaviour
 
     private bool IsCanEnlarge()
     {
-        if (GameData.Instance.curPlayerState != PlayerState.Normal)
+        if (GameData.Instance.CurPlayerState != PlayerState.Normal)
         {
             return false;
         }

@@ -12,7 +12,7 @@ public class ProtectShield : PropsBase {
 		if (PlayerController.Instance.CheckProtectShield ()) {
 			return;
 		}
-		if (GameData.Instance.curPlayerState == PlayerState.Enlarge) {
+		if (GameData.Instance.CurPlayerState == PlayerState.Enlarge) {
 			return;
 		}
 		PlayerData.Instance.AddItemNum (PlayerData.ItemType.ProtectShield, 1);

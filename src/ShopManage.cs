@@ -19,6 +19,35 @@ public enum ItemType {
     /// 钻石
     /// </summary>
     Jewel,
+
+    // 路上的道具：金币、积分、能量
+    QianDai,
+    GoldHeap,
+    Li,
+    Guo2,
+    ChaHuGuo,
+    ZiJinHuLu,
+    RenShenGuo,
+    Leaf,
+
+    // 路上的障碍
+    LittleObstacle,
+    DinosaurObstacle,
+    JumpObstacle,
+    RollObstacle,
+    RollAndJumpObstacle,
+    RollStone,
+    Knife,
+    FireWall,
+    Chair,
+    WoodCask,
+    AboutObstacle,
+
+    // 特殊事件
+    AwardEvent,
+    StrangeEvent,
+    HighDifficultEvent,
+    BossEvent,
 }
 
 public class ShopManage : UIBoxBase {

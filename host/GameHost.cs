@@ -1,0 +1,287 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Text.RegularExpressions;
+using PathologicalGames;
+using UnityEngine;
+
+// The engine's part: starts the game as a fresh process would, steps frames, and turns commands
+// into the taps, swipes and keys a player gives. Tests drive it in-process.
+public class GameHost
+{
+	// Frames run after a tap, a typed text or the back key, so the reaction (and short slides) shows.
+	public int SettleFrames = 25;
+
+	readonly Dictionary<UIBoxBase, int> shownAt = new Dictionary<UIBoxBase, int>();
+	int shownSeq;
+
+	public GameHost(string dataDir, bool quiet = false)
+	{
+		EngineHost.PersistentDataPath = dataDir;
+		EngineHost.Quiet = quiet;
+		EngineHost.Reset();
+		ResetStatics();
+		EngineHost.PrefabFactory = PrefabTable.Build;
+		EngineHost.SceneBuilder = Scenes.Build;
+		EngineHost.AnimatorStates = AnimatorTable.Build();
+	}
+
+	// Every static field of the game's types (and of the generic bases closed over them) back to
+	// its default, then the static initialisers run again: what a new process would see.
+	static void ResetStatics()
+	{
+		Assembly game = typeof(UIController).Assembly;
+		var types = new HashSet<Type>();
+		foreach (Type t in game.GetTypes())
+		{
+			for (Type b = t; b != null; b = b.BaseType)
+			{
+				if (b == t || (b.IsGenericType && b.GetGenericArguments().Any(a => a.Assembly == game)))
+				{
+					types.Add(b);
+				}
+			}
+		}
+		types.RemoveWhere(t => t.ContainsGenericParameters);
+		foreach (Type t in types)
+		{
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+			{
+				if (!f.IsLiteral && !f.IsInitOnly)
+				{
+					f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+				}
+			}
+		}
+		foreach (Type t in types)
+		{
+			t.TypeInitializer?.Invoke(null, null);
+		}
+	}
+
+	public string Boot()
+	{
+		EngineHost.LoadScene("UIScene");
+		Step(5);
+		return "scene " + EngineHost.CurrentScene;
+	}
+
+	public void Step(int frames)
+	{
+		for (int i = 0; i < frames && !EngineHost.QuitRequested; i++)
+		{
+			EngineHost.Step();
+			TrackBoxes();
+		}
+	}
+
+	// Remembers the order in which boxes became visible, so taps go to the topmost one.
+	void TrackBoxes()
+	{
+		var active = new HashSet<UIBoxBase>(Boxes());
+		foreach (UIBoxBase box in shownAt.Keys.Where(b => !active.Contains(b)).ToList())
+		{
+			shownAt.Remove(box);
+		}
+		foreach (UIBoxBase box in active.Where(b => !shownAt.ContainsKey(b)))
+		{
+			shownAt[box] = ++shownSeq;
+		}
+	}
+
+	static IEnumerable<UIBoxBase> Boxes()
+	{
+		return EngineHost.AllObjects.Where(go => go != null && go.activeInHierarchy)
+			.SelectMany(go => go.GetComponents<UIBoxBase>());
+	}
+
+	// Runs one command line and returns what it prints.
+	public string Run(string line)
+	{
+		string[] a = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+		if (a.Length == 0 || a[0].StartsWith("#"))
+		{
+			return "";
+		}
+		int errors = EngineHost.Errors.Count;
+		string result = Dispatch(line, a);
+		// What the game threw (or a message nobody received) while the command ran.
+		for (int i = errors; i < EngineHost.Errors.Count; i++)
+		{
+			result += "\nengine: " + EngineHost.Errors[i];
+		}
+		return result;
+	}
+
+	string Dispatch(string line, string[] a)
+	{
+		try
+		{
+			switch (a[0])
+			{
+				case "boot": return Boot();
+				case "tap": return Tap(a[1], a[2]);
+				case "type": return Type(a[1], a[2]);
+				case "swipe": return Swipe(a[1]);
+				case "back": return Back();
+				case "wait": return Wait(float.Parse(a[1], CultureInfo.InvariantCulture));
+				case "place":
+					string[] p = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+					return Place(p[1], p.Length > 2 ? int.Parse(p[2]) : 0, p.Length > 3 ? float.Parse(p[3], CultureInfo.InvariantCulture) : 10f);
+				case "show": return Show();
+				case "quit": EngineHost.QuitRequested = true; return "quit";
+				default: return "unknown command: " + a[0];
+			}
+		}
+		catch (Exception e)
+		{
+			return "error: " + e;
+		}
+	}
+
+	// The object's name as the prefab gave it (pools and Instantiate add "(Clone)" and a number).
+	public static string BaseName(GameObject go)
+	{
+		return Regex.Replace(go.name, @"\(Clone\)\d*$", "");
+	}
+
+	// The active object with that name ("Parent/Child" allowed), preferring the most recently
+	// shown box.
+	public GameObject Find(string path)
+	{
+		string[] segs = path.Split('/');
+		GameObject best = null;
+		int bestRank = int.MinValue;
+		foreach (GameObject go in EngineHost.AllObjects)
+		{
+			if (go == null || !go.activeInHierarchy || !Matches(go.transform, segs))
+			{
+				continue;
+			}
+			UIBoxBase box = go.GetComponentInParent<UIBoxBase>();
+			int rank = box != null && shownAt.ContainsKey(box) ? shownAt[box] : 0;
+			if (rank >= bestRank)
+			{
+				best = go;
+				bestRank = rank;
+			}
+		}
+		return best;
+	}
+
+	static bool Matches(Transform t, string[] segs)
+	{
+		for (int i = segs.Length - 1; i >= 0; i--, t = t.parent)
+		{
+			if (t == null || BaseName(t.gameObject) != segs[i])
+			{
+				return false;
+			}
+		}
+		return true;
+	}
+
+	GameObject Need(string path)
+	{
+		GameObject go = Find(path);
+		if (go == null)
+		{
+			throw new ArgumentException("no active object named " + path);
+		}
+		return go;
+	}
+
+	// What a tk2d button does: SendMessage its handler to the target object.
+	public string Tap(string objectName, string handler)
+	{
+		Need(objectName).SendMessage(handler);
+		Step(SettleFrames);
+		return "tapped " + objectName + " " + handler;
+	}
+
+	public string Type(string objectName, string text)
+	{
+		tk2dUITextInput input = Need(objectName).GetComponentInChildren<tk2dUITextInput>();
+		input.Text = text;
+		Step(SettleFrames);
+		return "typed into " + objectName;
+	}
+
+	public string Swipe(string direction)
+	{
+		Vector3 centre = new Vector3(480, 320, 0);
+		Vector3 delta = direction == "left" ? Vector3.left : direction == "right" ? Vector3.right
+			: direction == "up" ? Vector3.up : direction == "down" ? Vector3.down : throw new ArgumentException("swipe left|right|up|down");
+		EngineHost.SetMouse(centre, true);
+		Step(1);
+		EngineHost.SetMouse(centre + delta * 100, true);
+		Step(1);
+		EngineHost.SetMouse(centre + delta * 200, false);
+		Step(1);
+		return "swiped " + direction;
+	}
+
+	public string Back()
+	{
+		EngineHost.PressKey(KeyCode.Escape);
+		Step(SettleFrames);
+		return "back";
+	}
+
+	public string Wait(float seconds)
+	{
+		int frames = Mathf.CeilToInt(seconds / EngineHost.FrameTime);
+		Step(frames);
+		return "waited " + seconds.ToString(CultureInfo.InvariantCulture) + " s";
+	}
+
+	// Puts a pooled prefab on the road ahead of the runner, in lane -1, 0 or 1.
+	public string Place(string prefab, int lane, float ahead)
+	{
+		Vector3 at = PlayerController.Instance.transform.position;
+		string pool = prefab.EndsWith("Road") || prefab.Contains("Group_") ? "RoadPool" : "ItemPool";
+		Transform item = PoolManager.Pools[pool].Spawn(prefab);
+		item.position = new Vector3(lane * LaneWidth, 0, at.z + ahead);
+		return "placed " + item.name + " at " + item.position;
+	}
+
+	// Metres between lanes (the runner's lanes sit at -LaneWidth, 0, +LaneWidth).
+	public static float LaneWidth = 2.5f;
+
+	// What the player would see.
+	public string Show()
+	{
+		var sb = new StringBuilder();
+		sb.AppendLine("scene " + EngineHost.CurrentScene);
+		foreach (UIBoxBase box in Boxes().OrderBy(b => shownAt.TryGetValue(b, out int n) ? n : 0))
+		{
+			sb.AppendLine("box " + BaseName(box.gameObject) + " (" + box.GetType().Name + ")");
+			foreach (Transform t in box.GetComponentsInChildren<Transform>(false))
+			{
+				string text = t.GetComponent<tk2dTextMesh>()?.text ?? t.GetComponent<EasyFontTextMesh>()?.text;
+				string sprite = t.GetComponent<tk2dBaseSprite>()?.CurrentSpriteName;
+				if (!string.IsNullOrEmpty(text))
+				{
+					sb.AppendLine("  " + BaseName(t.gameObject) + ": \"" + text.Replace("\n", "\\n") + "\"");
+				}
+				if (!string.IsNullOrEmpty(sprite))
+				{
+					sb.AppendLine("  " + BaseName(t.gameObject) + ": [" + sprite + "]");
+				}
+			}
+		}
+		PlayerData data = PlayerData.Instance;
+		sb.AppendLine("coins " + data.GetItemNum(PlayerData.ItemType.Coin) + ", jewels " + data.GetItemNum(PlayerData.ItemType.Jewel)
+			+ ", strength " + data.GetStrength());
+		if (EngineHost.CurrentScene == "GameScene" && GameData.Instance != null)
+		{
+			GameData g = GameData.Instance;
+			sb.AppendLine("run: distance " + (int)g.RunDistance + ", score " + (int)g.ScoreCount + ", HP " + g.PlayerHP + ", state " + g.CurPlayerState
+				+ (g.IsDead ? ", dead" : "") + (g.IsPause ? ", paused" : ""));
+		}
+		return sb.ToString().TrimEnd();
+	}
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// The weather WeatherManager shows.
+/// </summary>
+public enum WeatherType
+{
+	DaySun,
+	DayRain,
+	DaySnow,
+	Night,
+}
