@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using System.Reflection.Emit;
 using System.Text;
 using System.Text.RegularExpressions;
 using PathologicalGames;
@@ -56,16 +57,22 @@ public class GameHost
 				}
 			}
 		}
-		foreach (Type t in types)
+		foreach (Type t in types.Where(t => t.TypeInitializer != null))
 		{
-			t.TypeInitializer?.Invoke(null, null);
+			// Reflection's Invoke skips a type initializer that already ran; a direct call reruns it.
+			var rerun = new DynamicMethod("cctor", null, System.Type.EmptyTypes, t.Module, true);
+			ILGenerator il = rerun.GetILGenerator();
+			il.Emit(OpCodes.Call, t.TypeInitializer);
+			il.Emit(OpCodes.Ret);
+			((Action)rerun.CreateDelegate(typeof(Action)))();
 		}
 	}
 
 	public string Boot()
 	{
 		EngineHost.LoadScene("UIScene");
-		Step(5);
+		// UIController builds a box a frame, then the loading page shows the first box.
+		Step(60);
 		return "scene " + EngineHost.CurrentScene;
 	}
 
@@ -138,7 +145,7 @@ public class GameHost
 		}
 		catch (Exception e)
 		{
-			return "error: " + e;
+			return "error: " + e.GetType().Name + ": " + e.Message;
 		}
 	}
 
@@ -148,28 +155,34 @@ public class GameHost
 		return Regex.Replace(go.name, @"\(Clone\)\d*$", "");
 	}
 
-	// The active object with that name ("Parent/Child" allowed), preferring the most recently
-	// shown box.
+	// The active object with that name ("Parent/Child" allowed; "Name#2" is the second of that
+	// name, in creation order), preferring the most recently shown box.
 	public GameObject Find(string path)
 	{
+		int nth = 1;
+		int hash = path.LastIndexOf('#');
+		if (hash > 0)
+		{
+			nth = int.Parse(path.Substring(hash + 1));
+			path = path.Substring(0, hash);
+		}
 		string[] segs = path.Split('/');
-		GameObject best = null;
-		int bestRank = int.MinValue;
+		var found = new List<KeyValuePair<int, GameObject>>();
 		foreach (GameObject go in EngineHost.AllObjects)
 		{
-			if (go == null || !go.activeInHierarchy || !Matches(go.transform, segs))
+			if (go != null && go.activeInHierarchy && Matches(go.transform, segs))
 			{
-				continue;
-			}
-			UIBoxBase box = go.GetComponentInParent<UIBoxBase>();
-			int rank = box != null && shownAt.ContainsKey(box) ? shownAt[box] : 0;
-			if (rank >= bestRank)
-			{
-				best = go;
-				bestRank = rank;
+				UIBoxBase box = go.GetComponentInParent<UIBoxBase>();
+				found.Add(new KeyValuePair<int, GameObject>(box != null && shownAt.ContainsKey(box) ? shownAt[box] : 0, go));
 			}
 		}
-		return best;
+		if (found.Count == 0)
+		{
+			return null;
+		}
+		int top = found.Max(f => f.Key);
+		var best = found.Where(f => f.Key == top).Select(f => f.Value).ToList();
+		return nth <= best.Count ? (hash > 0 ? best[nth - 1] : best[best.Count - 1]) : null;
 	}
 
 	static bool Matches(Transform t, string[] segs)

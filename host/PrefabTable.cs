@@ -177,8 +177,7 @@ public static class PrefabTable
 		return null;
 	}
 
-	// Wires serialized fields to the objects built for them, fills the rest with blanks, and
-	// gives each Animator the runner's state-callback behaviour.
+	// Wires serialized fields to the objects built for them and fills the rest with blanks.
 	public static void Finish(GameObject root, List<GameObject> made, Dictionary<string, int> counts)
 	{
 		Wire(root);
@@ -187,13 +186,6 @@ public static class PrefabTable
 			EngineHost.FillFields(made[i], counts);
 		}
 		EngineHost.FillFields(root, counts);
-		foreach (Animator anim in root.GetComponentsInChildren<Animator>(true))
-		{
-			if (anim.GetBehaviours<AnimatorStateCallBack>().Length == 0)
-			{
-				anim.AddBehaviour(ScriptableObject.CreateInstance<AnimatorStateCallBack>());
-			}
-		}
 	}
 
 	public static void Apply(GameObject go, string tokens, Dictionary<string, int> counts)
@@ -224,7 +216,13 @@ public static class PrefabTable
 			}
 			else if (token != "Transform")
 			{
-				go.AddComponent(FindType(token));
+				Type type = FindType(token);
+				go.AddComponent(type);
+				// tk2d sprites and texts draw through a MeshRenderer they require.
+				if ((typeof(tk2dBaseSprite).IsAssignableFrom(type) || type == typeof(tk2dTextMesh)) && go.GetComponent<Renderer>() == null)
+				{
+					go.AddComponent<MeshRenderer>();
+				}
 			}
 		}
 	}
@@ -415,7 +413,7 @@ public static class PrefabTable
 		{
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly))
 			{
-				if ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsNotSerialized && !f.IsDefined(typeof(HideInInspector), false))
+				if ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsDefined(typeof(NonSerializedAttribute), false) && !f.IsDefined(typeof(HideInInspector), false))
 				{
 					yield return f;
 				}

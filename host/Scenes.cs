@@ -87,6 +87,8 @@ public static class Scenes
 			made.Add(child);
 		}
 		PrefabTable.Finish(go, made, new Dictionary<string, int>());
+		// The runner's controller calls back into AnimatorManager on state changes.
+		go.GetComponent<Animator>().AddBehaviour(ScriptableObject.CreateInstance<AnimatorStateCallBack>());
 		return go;
 	}
 }

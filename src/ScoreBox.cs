@@ -22,9 +22,6 @@ public class ScoreBox : UIBoxBase
 	public GameObject[] StarIcons;
 	public UnlockWujin unlockWujin;
 
-	/// <summary> 一局的结果只保存一次 </summary>
-	private bool isSaved;
-
 	public override void Init()
 	{
 		Instance = this;
@@ -48,12 +45,7 @@ public class ScoreBox : UIBoxBase
 		FailTitle.SetActive(!gameData.isWin);
 		RecordIcon.SetActive(false);
 		ShowStars(0);
-
-		if (!isSaved)
-		{
-			isSaved = true;
-			SaveResult();
-		}
+		SaveResult();
 	}
 
 	void SaveResult()

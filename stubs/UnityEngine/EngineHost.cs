@@ -459,14 +459,16 @@ namespace UnityEngine
 			return m;
 		}
 
-		static object Call(MonoBehaviour mb, MethodInfo m, object arg)
+		static readonly Dictionary<MethodInfo, bool> takesArgument = new Dictionary<MethodInfo, bool>();
+
+		static object Invoke(MonoBehaviour mb, MethodInfo m, object arg)
 		{
-			if (m == null)
-				return null;
-			object result = null;
+			bool one;
+			if (!takesArgument.TryGetValue(m, out one))
+				takesArgument[m] = one = m.GetParameters().Length == 1;
 			try
 			{
-				result = m.Invoke(mb, m.GetParameters().Length == 0 ? null : new object[] { arg });
+				return m.Invoke(mb, one ? new object[] { arg } : null);
 			}
 			catch (TargetInvocationException e)
 			{
@@ -476,33 +478,26 @@ namespace UnityEngine
 			{
 				Report(mb.GetType().Name + "." + m.Name, e);
 			}
-			// A message written as a coroutine (IEnumerator Start, or a SendMessage target) runs as one.
-			if (result is IEnumerator)
-				StartCoroutine(mb, (IEnumerator)result, m.Name);
-			return result;
+			return null;
+		}
+
+		// A message written as a coroutine (IEnumerator Start, or a SendMessage target) runs as one.
+		static void Call(MonoBehaviour mb, MethodInfo m, object arg)
+		{
+			if (m == null)
+				return;
+			IEnumerator routine = Invoke(mb, m, arg) as IEnumerator;
+			if (routine != null)
+				StartCoroutine(mb, routine, m.Name);
 		}
 
 		// Calls the named method (public or private) of a script; StartCoroutine(string) and Invoke use it.
 		internal static object CallByName(MonoBehaviour mb, string name, object arg)
 		{
 			MethodInfo m = MethodByName(mb, name);
-			if (m == null)
-			{
-				ReportError("Method " + mb.GetType().Name + "." + name + " couldn't be called");
-				return null;
-			}
-			try
-			{
-				return m.Invoke(mb, m.GetParameters().Length == 0 ? null : new object[] { arg });
-			}
-			catch (TargetInvocationException e)
-			{
-				Report(mb.GetType().Name + "." + name, e.InnerException ?? e);
-			}
-			catch (ArgumentException e)
-			{
-				Report(mb.GetType().Name + "." + name, e);
-			}
+			if (m != null)
+				return Invoke(mb, m, arg);
+			ReportError("Method " + mb.GetType().Name + "." + name + " couldn't be called");
 			return null;
 		}
 
@@ -671,7 +666,7 @@ namespace UnityEngine
 
 		#region Triggers
 		static Collider[] activeColliders = new Collider[64];
-		static Bounds[] activeBounds = new Bounds[64];
+		static Vector3[] mins = new Vector3[64], maxs = new Vector3[64];
 		static HashSet<long> prevKeys = new HashSet<long>(), curKeys = new HashSet<long>();
 		static List<KeyValuePair<Collider, Collider>> prevPairs = new List<KeyValuePair<Collider, Collider>>(), curPairs = new List<KeyValuePair<Collider, Collider>>();
 		static readonly List<KeyValuePair<Collider, Collider>> enters = new List<KeyValuePair<Collider, Collider>>(), exits = new List<KeyValuePair<Collider, Collider>>();
@@ -692,10 +687,13 @@ namespace UnityEngine
 				if (n == activeColliders.Length)
 				{
 					Array.Resize(ref activeColliders, n * 2);
-					Array.Resize(ref activeBounds, n * 2);
+					Array.Resize(ref mins, n * 2);
+					Array.Resize(ref maxs, n * 2);
 				}
-				activeColliders[n] = c;
-				activeBounds[n++] = c.bounds;
+				Bounds b = c.bounds;
+				mins[n] = b.min;
+				maxs[n] = b.max;
+				activeColliders[n++] = c;
 			}
 			curKeys.Clear();
 			curPairs.Clear();
@@ -704,8 +702,11 @@ namespace UnityEngine
 			for (int i = 0; i < n; i++)
 				for (int j = i + 1; j < n; j++)
 				{
+					Vector3 a0 = mins[i], a1 = maxs[i], b0 = mins[j], b1 = maxs[j];
+					if (a0.x > b1.x || b0.x > a1.x || a0.z > b1.z || b0.z > a1.z || a0.y > b1.y || b0.y > a1.y)
+						continue;
 					Collider a = activeColliders[i], b = activeColliders[j];
-					if ((!a.isTrigger && !b.isTrigger) || a.go == b.go || !activeBounds[i].Intersects(activeBounds[j]))
+					if ((!a.isTrigger && !b.isTrigger) || ReferenceEquals(a.go, b.go))
 						continue;
 					long key = Key(a, b);
 					curKeys.Add(key);
