@@ -31,8 +31,8 @@ namespace UnityEngine
 		public virtual void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
 	}
 
-	// Each frame: a state whose EnterOn trigger is set (consuming it) or whose bool condition holds (and is not the current state)
-	// is entered from any state, first match in table order; otherwise after Length seconds the state moves to Next.
+	// Each frame: a state whose EnterOn trigger is set, or whose bool has just changed to the value it names, is entered from
+	// any state (consuming it), first match in table order; otherwise after Length seconds the state moves to Next.
 	// Triggers no state listens to are dropped; others wait until they fire or are reset.
 	public class Animator : Behaviour
 	{
@@ -49,7 +49,12 @@ namespace UnityEngine
 
 		public void SetTrigger(string name) { triggers.Add(name); }
 		public void ResetTrigger(string name) { triggers.Remove(name); }
-		public void SetBool(string name, bool value) { bools[name] = value; }
+		public void SetBool(string name, bool value)
+		{
+			if (GetBool(name) != value)
+				triggers.Add(value ? name : "!" + name);
+			bools[name] = value;
+		}
 		public bool GetBool(string name) { bool v; return bools.TryGetValue(name, out v) && v; }
 		public void SetFloat(string name, float value) { floats[name] = value; }
 		public float GetFloat(string name) { float v; return floats.TryGetValue(name, out v) ? v : 0f; }
@@ -125,11 +130,6 @@ namespace UnityEngine
 					if (triggers.Contains(cond))
 					{
 						triggers.Remove(cond);
-						next = s;
-						break;
-					}
-					if (s != current && (cond[0] == '!' ? !GetBool(cond.Substring(1)) : GetBool(cond)))
-					{
 						next = s;
 						break;
 					}
