@@ -3,6 +3,8 @@ using UnityEngine;
 
 // The runner's animator controller (the asset is missing): the states of AnimatorNameDefine plus
 // those that AnimatorManager's triggers and bools lead to. The first state is the entry state.
+// Lengths follow the runner's moves: a jump's airtime (2 x 7 / 20 s), a spring jump's (2 x 18 / 20 s,
+// up in TanHuangTiao, down in jumpdown) and the fall from flight height after feijiangluo.
 public static class AnimatorTable
 {
 	public static List<AnimatorStateDef> Build()
@@ -11,14 +13,16 @@ public static class AnimatorTable
 		{
 			S("BaseLayer.idle", "!IsStartRun", 0, null),
 			S("BaseLayer.move", "IsStartRun", 0, null),
-			S("BaseLayer.jump", "JumpTrigger", 0.6f, "BaseLayer.move"),
+			S("BaseLayer.jump", "JumpTrigger", 0.7f, "BaseLayer.move"),
 			S("BaseLayer.roll", "DownTrigger", 0.6f, "BaseLayer.move"),
-			S("BaseLayer.TanHuangTiao", "SpringJumpTrigger", 0.8f, "BaseLayer.jumpdown"),
+			S("BaseLayer.TanHuangTiao", "SpringJumpTrigger", 1.0f, "BaseLayer.jumpdown"),
 			S("BaseLayer.preFly", "PreFlyTrigger", 0.5f, "BaseLayer.fly"),
 			S("BaseLayer.fly", null, 0, null),
 			S("BaseLayer.feijiangluo", "FlyDownTrigger", 0.5f, "BaseLayer.jumpdown"),
-			S("BaseLayer.jumpdown", null, 0.3f, "BaseLayer.move"),
+			S("BaseLayer.jumpdown", null, 0.8f, "BaseLayer.move"),
 			S("BaseLayer.dead", "IsDead", 0, null),
+			// A revive (IsDead back to false) runs again.
+			S("BaseLayer.move", "!IsDead", 0, null),
 			S("BaseLayer.turnLeft", "TurnLeftTrigger", 0.3f, "BaseLayer.move"),
 			S("BaseLayer.turnRight", "TurnRightTrigger", 0.3f, "BaseLayer.move"),
 			S("BaseLayer.attack", "AttackTrigger", 0.5f, "BaseLayer.move"),

@@ -210,9 +210,37 @@ public class GameHost
 	// What a tk2d button does: SendMessage its handler to the target object.
 	public string Tap(string objectName, string handler)
 	{
-		Need(objectName).SendMessage(handler);
+		GameObject go = Need(objectName);
+		// A tk2d button whose collider is switched off takes no touch (e.g. a locked level row).
+		Collider button = go.GetComponent<Collider>();
+		if (button != null && !button.enabled)
+		{
+			return "not tappable: " + objectName;
+		}
+		// The button sends its handler to its target: itself, or the row or box it sits in.
+		Transform target = go.transform;
+		while (target.parent != null && !Handles(target.gameObject, handler))
+		{
+			target = target.parent;
+		}
+		(Handles(target.gameObject, handler) ? target.gameObject : go).SendMessage(handler);
 		Step(SettleFrames);
 		return "tapped " + objectName + " " + handler;
+	}
+
+	static bool Handles(GameObject go, string handler)
+	{
+		return go.GetComponents<MonoBehaviour>().Any(c =>
+		{
+			for (Type t = c.GetType(); t != null; t = t.BaseType)
+			{
+				if (t.GetMethod(handler, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly) != null)
+				{
+					return true;
+				}
+			}
+			return false;
+		});
 	}
 
 	public string Type(string objectName, string text)
@@ -223,16 +251,29 @@ public class GameHost
 		return "typed into " + objectName;
 	}
 
+	// A finger's up or down swipe drifts a little sideways (the guide reads an exactly vertical one as Left).
+	static readonly Vector3 Drift = new Vector3(0.03f, 0, 0);
+
 	public string Swipe(string direction)
 	{
 		Vector3 centre = new Vector3(480, 320, 0);
 		Vector3 delta = direction == "left" ? Vector3.left : direction == "right" ? Vector3.right
-			: direction == "up" ? Vector3.up : direction == "down" ? Vector3.down : throw new ArgumentException("swipe left|right|up|down");
+			: direction == "up" ? Vector3.up + Drift : direction == "down" ? Vector3.down + Drift : throw new ArgumentException("swipe left|right|up|down");
+		// A box's slide area is a tk2d button sending SlideOnDown at the touch and SlideOnUp at the release.
+		Component slideBox = Boxes().Where(b => b.GetType().GetMethod("SlideOnDown", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null)
+			.OrderByDescending(b => shownAt.TryGetValue(b, out int n) ? n : 0).FirstOrDefault();
+		// The new-player guide's overlay is such an area too, over everything while it shows.
+		if (NewPlayerGuide.Instance != null && NewPlayerGuide.Instance.GuideObj.activeInHierarchy)
+		{
+			slideBox = NewPlayerGuide.Instance;
+		}
 		EngineHost.SetMouse(centre, true);
+		slideBox?.SendMessage("SlideOnDown");
 		Step(1);
 		EngineHost.SetMouse(centre + delta * 100, true);
 		Step(1);
 		EngineHost.SetMouse(centre + delta * 200, false);
+		slideBox?.SendMessage("SlideOnUp");
 		Step(1);
 		return "swiped " + direction;
 	}
@@ -258,6 +299,11 @@ public class GameHost
 		string pool = prefab.EndsWith("Road") || prefab.Contains("Group_") ? "RoadPool" : "ItemPool";
 		Transform item = PoolManager.Pools[pool].Spawn(prefab);
 		item.position = new Vector3(lane * LaneWidth, 0, at.z + ahead);
+		// Set up as CreateItemGroupManage sets up the items of a group it lays.
+		foreach (ItemBase part in item.GetComponentsInChildren<ItemBase>())
+		{
+			part.Init();
+		}
 		return "placed " + item.name + " at " + item.position;
 	}
 

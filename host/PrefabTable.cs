@@ -9,7 +9,7 @@ using UnityEngine;
 // game spawns or loads, as the missing prefab asset would hold it. A spec is ';'-separated:
 // the first part lists the root's tokens, each further part is "child/path: tokens" (a segment
 // "Name1-3" makes Name1..Name3). Tokens: a component type name; "#Tag"; "trigger" (a trigger
-// BoxCollider); "field=value" (an array field's count, or a value for the field).
+// BoxCollider); "inactive" (authored switched off); "field=value" (an array field's count, or a value for the field).
 public static class PrefabTable
 {
 	const string Item = "#Item trigger ";
@@ -36,7 +36,7 @@ public static class PrefabTable
 		["ComplainBox"] = "ComplainBox",
 		["OneKeyFullLevelBox"] = "OneKeyFullLevelBox",
 		["AotemanZaohuan"] = "AotemanZaohuan",
-		["StrengthBox"] = "StrengthBoxManage",
+		["StrengthBox"] = "StrengthBoxManage strengthItems=3",
 		["KeyConversionBox"] = "KeyConversionControl; KeyInput: tk2dUITextInput; DisableKeyHint: EasyFontTextMesh",
 		["ActivityBox"] = "ActivityBox; ItemContainer/ActivityItem1-3: ActivityItem BoxCollider",
 		["SignInRewardBox"] = "SignInRewardBox",
@@ -45,7 +45,7 @@ public static class PrefabTable
 		["BlackBg"] = "BlackBgControl tk2dSprite",
 		// Run boxes (UIManager).
 		["MissionBox"] = "MissionBox MissionIcon=1",
-		["PlayerUI"] = "PlayerUI; MissionState: MissionState; MissionState/TargetTran/Star1-3/Count: tk2dTextMesh; MissionState/TargetTran/Star1-3/Icon: tk2dSprite; PlayerInfo: PlayerInfo; PlayerInfo/hpFront/Love1-5: tk2dSprite",
+		["PlayerUI"] = "PlayerUI; MissionState: MissionState; MissionState/TargetTran/Star1-3/Count: tk2dTextMesh; MissionState/TargetTran/Star1-3/Icon: tk2dSprite; PlayerInfo: PlayerInfo; PlayerInfo/hpFront/Love1-5: tk2dSprite; ScoreCount: tk2dTextMesh ScoreCount; ScoreCount/MaxScoreIcon: tk2dSprite inactive; CoinCount: tk2dTextMesh CoinCount; CoinCount/coinMultiText: tk2dTextMesh",
 		["GameMoneyBox"] = "GameMoneyBox",
 		["PauseBox"] = "PauseBox; UpgradeBtn: BoxCollider; UpgradeBtn/UpgradeText: EasyFontTextMesh; UpdateNote/updateNote: EasyFontTextMesh",
 		["ResumeBox"] = "GameResumeBox",
@@ -76,7 +76,7 @@ public static class PrefabTable
 		["UICoin"] = "CollectEffect tk2dSprite",
 		["ItemParticle"] = "ItemParticle",
 		["TipItem"] = "TipItemData",
-		["TipsChongNeng"] = "TipsChongNeng",
+		["TipsChongNeng"] = "TipsChongNeng; chengNeng2: ParticleSystem MeshRenderer",
 		["SpecialEventsItem"] = "SpecialEventsItem",
 		// Roads (RoadPool).
 		["ForestStraightRoad"] = "StraightRoad",
@@ -94,6 +94,7 @@ public static class PrefabTable
 		["Spring"] = Item + "Spring",
 		["ProtectShield"] = Item + "ProtectShield",
 		["QuickChang"] = Item + "QuickChang",
+		["QuickChangLeave"] = Item + "QuickChang curChangType=Leave",
 		["NewAddCoinItem"] = Item + "NewAddCoinItem num=10",
 		["NewAddScoreItem"] = Item + "NewAddScoreItem num=100",
 		["NewAddEnergyItem"] = Item + "NewAddEnergyItem",
@@ -200,6 +201,10 @@ public static class PrefabTable
 			{
 				BoxCollider box = go.GetComponent<BoxCollider>() ?? go.AddComponent<BoxCollider>();
 				box.isTrigger = true;
+			}
+			else if (token == "inactive")
+			{
+				go.SetActive(false);
 			}
 			else if (token == "wide")
 			{

@@ -151,6 +151,9 @@ public class GameData : MonoSingletonBase<GameData>
 		IsWuJingMode = playerData.GetGameMode() == "WuJin";
 		// Jewels show on endless runs and on replays of a level already passed.
 		IsReplay = !IsWuJingMode && playerData.GetSelectedLevel() < playerData.GetCurrentChallengeLevel();
+		// A level run costs the level's strength; the level list only checked that there was enough.
+		if (!IsWuJingMode)
+			playerData.ReduceItemNum(PlayerData.ItemType.Strength, LevelData.Instance.GetExpendPower(playerData.GetSelectedLevel()));
 		playerHP = IDTool.GetHPStep(ModelData.Instance.GetHP(modelId));
 		// Bought forever-double coins double every pickup.
 		coinMultiple = playerData.GetForeverMultipleCoin() == 1 ? 2 : 1;

@@ -46,8 +46,8 @@ public class GamePayBox : UIBoxBase
 		transform.DOLocalMove(GlobalConst.TopHidePos, GlobalConst.PlayTime).SetEase(Ease.OutBack).OnComplete(HideCall);
 		UIManager.Instance.Hide(UIBoxType.GamePayBox);
 		PlayerController.Instance.isCanTouch = true;
-		// Back on the bare HUD the run goes on, as after GiftBox.
-		if (UIManager.Instance.curBoxType == UIBoxType.PlayerUI)
+		// Back on the bare HUD (or the mission intro over it) the run goes on, as after GiftBox.
+		if (UIManager.Instance.curBoxType == UIBoxType.PlayerUI || UIManager.Instance.curBoxType == UIBoxType.MissionBox)
 		{
 			GameData.Instance.IsPause = false;
 		}

@@ -67,8 +67,9 @@ public class GiftBox : UIBoxBase
 		} else {
 			UIManager.Instance.Hide (UIBoxType.GiftBox);
 
-			// Resumes the game only when hiding returns to the in-game player UI.
-			if (UIManager.Instance.curBoxType == UIBoxType.PlayerUI){
+			// Resumes the game when hiding returns to the in-game player UI or the mission intro
+			// (whose offer paused for it).
+			if (UIManager.Instance.curBoxType == UIBoxType.PlayerUI || UIManager.Instance.curBoxType == UIBoxType.MissionBox){
 				MonoSingletonBase<GameData>.Instance.IsPause = false;
 			}
 		}

@@ -77,6 +77,8 @@ public class MissionBox : UIBoxBase {
 		// Exits downward to -HidePosY; the box is hidden at 4.5s, once this tween ends.
 		HOTween.To(transform, 1.5f, new TweenParms().Prop("localPosition", new Vector3(transform.localPosition.x, -HidePosY, transform.localPosition.z)).Ease(EaseType.EaseOutBounce));
 		yield return new WaitForSeconds(1.5f);
+		// A box opened over the intro (the offer's gift) hands back to it first, or the stack
+		// would later return to the gone intro.
 		UIManager.Instance.Hide(UIBoxType.MissionBox);
 	}
 

@@ -524,6 +524,12 @@ public class ModelBox : UIBoxBase
 		this.UpgradePart.GetComponent<UpgradePart> ().Init (modelId);
 	}
 
+	void OnDestroy ()
+	{
+		// PlayerData outlives the scene: a dead box must not get the next upgrade.
+		PlayerData.Instance.UpdateModelChangeEvent -= UpgradeModel;
+	}
+
 	void BackOnClick ()
 	{
 		Back ();

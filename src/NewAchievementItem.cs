@@ -219,6 +219,10 @@ public class NewAchievementItem : MonoBehaviour
 		particleA.Play();
 		particleB.Play();
 		AudioManger.Instance.PlaySound(AudioManger.SoundName.CashMachine, 101, 0);
-	
+		// Below the last tier the row now shows (and will pay) the next tier's reward and texts.
+		if(level<3)
+		{
+			Init(Id, Index);
+		}
 	}
 }

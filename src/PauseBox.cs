@@ -125,7 +125,7 @@ public class PauseBox : UIBoxBase {
     {
         // Casts truncate toward zero rather than rounding.
         distanceCount.text = ((int)GameData.Instance.RunDistance).ToString();
-        scoreCount.text = ((int)GameData.Instance.WuJinHighestScore).ToString();
+        scoreCount.text = ((int)GameData.Instance.ScoreCount).ToString();
         // Fractional seconds are dropped and seconds roll into minutes and hours, e.g. 3725 gives
         // "01:02:05".
         System.TimeSpan timeSpan = new System.TimeSpan(0, 0, (int)GameData.Instance.PlayUseTime);

@@ -62,6 +62,12 @@ public class ScoreBox : UIBoxBase
 		achievement.Check(AchievementType.Meiri_SingleboardGetCoin, (int)gameData.CollectCoin);
 		achievement.Check(AchievementType.Meiri_SingleboardDistabce, (int)gameData.RunDistance);
 		achievement.Check(AchievementType.Meiri_SingleboardGetJewel, gameData.CollectJewel);
+		// These count up: one more run done, one more level passed.
+		achievement.Check(AchievementType.Meiri_SingleboardAct, 1);
+		if (gameData.isWin)
+		{
+			achievement.Check(AchievementType.Meiri_PassPlot, 1);
+		}
 
 		if (playerData.GetGameMode().CompareTo("WuJin") == 0)
 		{

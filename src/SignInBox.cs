@@ -174,6 +174,9 @@ public class SignInBox : UIBoxBase {
         SingletonBase<PlayerData>.Instance.SetLastSignInDate(nowTime.ToString());
         GlobalConst.IsSignIn = true;
         MonoSingletonBase<AchievementCheckManage>.Instance.CreatRandomMeiRiAchieve(false);
+        // The new daily set replaces the ids the checks count for and the rows shown.
+        MonoSingletonBase<AchievementCheckManage>.Instance.Init();
+        MeiriAchievementBox.Instance.Refresh();
         CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.SignIn, "用户连续签到天数", SignInCount.ToString());
     }
 }

@@ -98,13 +98,6 @@ public class SkillItem : MonoBehaviour
 		SkillDesc.text = SkillData.Instance.GetSkillDesc(tempSkillId);
 		// 设置技能的名字
 		SkillIconName.text = SkillData.Instance.GetSkillName(tempSkillId);
-
-		//成就统计
-		if(skillLevel > 0)
-		{
-			MonoSingletonBase<AchievementCheckManage>.Instance.Check(AchievementType.Meiri_UpgradeSkillCount, 1);
-			MeiriAchievementBox.Instance.Refresh();
-		}
 	}
     /// <summary>
     /// 升级技能
@@ -126,8 +119,11 @@ public class SkillItem : MonoBehaviour
             SingletonBase<PlayerData>.Instance.SetSkillState((SkillId / 100), SkillId + 1);
             //更新
 			Init(SkillId + 1);
-			// 满级成就
-			if(skillLevel == 9)
+			//成就统计 (an upgrade made now, not a level loaded at start)
+			MonoSingletonBase<AchievementCheckManage>.Instance.Check(AchievementType.Meiri_UpgradeSkillCount, 1);
+			MeiriAchievementBox.Instance.Refresh();
+			// 满级成就 (Init above has already raised skillLevel)
+			if(skillLevel == MaxSkillLevel)
 			{
 				int count = SingletonBase<PlayerData>.Instance.GetSkillManJiCount();
 				SingletonBase<PlayerData>.Instance.SetSkillManJiCount(count + 1);

@@ -518,8 +518,8 @@ public class UIController : MonoBehaviour {
     }
 
     /// <summary>
-    /// Sends the back key to whichever panel is current. Types with no case here, including
-    /// MeiriAchievementBox and MoneyBox, ignore the key.
+    /// Sends the back key to whichever panel is current. Types with no case here, such as
+    /// MoneyBox, ignore the key.
     /// </summary>
     private void AndroidBackOnClick()
     {
@@ -584,6 +584,9 @@ public class UIController : MonoBehaviour {
                 break;
             case UIBoxType.AchievementBox:
                 AchievementBoxScr.Back();
+                break;
+            case UIBoxType.MeiriAchievementBox:
+                MeiriAchievementBoxSrc.Back();
                 break;
             case UIBoxType.ShopSureBox:
                 ShopSureBoxScr.Back();

@@ -342,15 +342,13 @@ namespace UnityEngine
 			if (o is GameObject)
 			{
 				GameObject g = (GameObject)o;
-				bool wasActive = g.activeInHierarchy;
 				Transform p = g.transform.parentT;
 				if (p != null)
 				{
 					p.children.Remove(g.transform);
 					g.transform.parentT = null;
 				}
-				if (!wasActive)
-					messages = false;
+				// As in Unity, OnDestroy reaches every component that woke, active or not.
 				Kill(g, messages);
 			}
 			else if (o is Transform)
@@ -358,7 +356,7 @@ namespace UnityEngine
 			else if (o is Component)
 			{
 				Component c = (Component)o;
-				KillComponent(c, messages && c.go.activeInHierarchy);
+				KillComponent(c, messages);
 				c.go.components.Remove(c);
 			}
 			else
@@ -368,9 +366,9 @@ namespace UnityEngine
 		static void Kill(GameObject g, bool messages)
 		{
 			foreach (Component c in g.components.ToArray())
-				KillComponent(c, messages && g.active);
+				KillComponent(c, messages);
 			foreach (Transform t in g.transform.children.ToArray())
-				Kill(t.go, messages && g.active);
+				Kill(t.go, messages);
 			g.destroyed = true;
 		}
 

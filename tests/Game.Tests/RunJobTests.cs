@@ -1,0 +1,273 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	// R1-R9: a level run started from the menu, played with swipes and placed items.
+	public class RunJobTests : RunTest
+	{
+		GameData Run { get { return GameData.Instance; } }
+
+		Transform Runner { get { return PlayerController.Instance.transform; } }
+
+		// The text the named object shows.
+		string Text(string name)
+		{
+			GameObject go = Host.Find(name);
+			return go.GetComponent<tk2dTextMesh>()?.text ?? go.GetComponent<EasyFontTextMesh>()?.text;
+		}
+
+		// Places an obstacle ahead in the runner's lane and runs into it.
+		void HitObstacle()
+		{
+			Host.Place("JumpObstacle", 0, 10);
+			Host.Wait(2);
+		}
+
+		// R1: the level start loads the run scene with the HUD and the mission intro; the runner sets off.
+		[Fact]
+		public void RunStartsFromLevel()
+		{
+			StartRun();
+			Assert.Equal("GameScene", EngineHost.CurrentScene);
+			Assert.True(Shown<PlayerUI>());
+			Assert.True(Shown<MissionBox>());
+			Assert.Equal("0/150", Text("CurMissionCount"));
+			Assert.True(Run.isStartRun);
+			Assert.Equal(45, PlayerData.Instance.GetStrength());
+			Host.Wait(1);
+			Assert.True(Runner.position.z > 15);
+		}
+
+		// R2: swipes change lane, jump and roll; the state follows the animator back to running.
+		[Fact]
+		public void SwipesSteerTheRunner()
+		{
+			StartRun(guideDone: true);
+			Host.Swipe("left");
+			Host.Wait(0.3f);
+			Assert.Equal(-GameHost.LaneWidth, Runner.position.x, 2);
+			Host.Swipe("right");
+			Host.Swipe("right");
+			Host.Wait(0.3f);
+			Assert.Equal(GameHost.LaneWidth, Runner.position.x, 2);
+			Host.Swipe("up");
+			Host.Wait(0.2f);
+			Assert.Equal(PlayerState.Jump, Run.CurPlayerState);
+			Assert.True(Runner.position.y > 0.5f);
+			Host.Wait(0.6f);
+			Assert.Equal(PlayerState.Null, Run.CurPlayerState);
+			Assert.Equal(0, Runner.position.y, 2);
+			Host.Swipe("down");
+			Assert.Equal(PlayerState.Roll, Run.CurPlayerState);
+			Host.Wait(0.7f);
+			Assert.Equal(PlayerState.Null, Run.CurPlayerState);
+		}
+
+		// R3: entering a group lays the next one ahead; leaving it recycles its roads; distance and score grow.
+		[Fact]
+		public void RoadStreamsAndRecycles()
+		{
+			StartRun(guideDone: true);
+			var roads = CreateRoadManage.Instance.RoadList;
+			float lastZ = roads.Last().position.z;
+			Host.Wait(3);
+			Assert.True(roads.Last().position.z >= lastZ + 300);
+			Host.Wait(15);
+			Assert.True(Run.RunDistance > 350);
+			Assert.True(Run.ScoreCount >= Run.RunDistance);
+			Assert.True(roads[0].position.z >= 350);
+			Assert.Equal(roads.Count, EngineHost.AllObjects.Count(go => go.activeInHierarchy && go.GetComponent<StraightRoad>() != null));
+		}
+
+		// R4: coins (times the multiplier), a coin bag, score and energy pickups raise the HUD
+		// counters with "+N" tips; a coin flies its collect effect; a jewel is hidden on a first run.
+		[Fact]
+		public void PickupsCountWithTipsAndMultiplier()
+		{
+			StartRun(guideDone: true);
+			Host.Place("Coin", 0, 10);
+			Host.Wait(0.6f);
+			Assert.Equal("1", Text("CoinCount"));
+			Assert.True(Shown<CollectEffect>());
+			Host.Place("MultipleCoin", 0, 10);
+			Host.Place("QianDai", 0, 15);
+			Host.Place("Jewel", 0, 15);
+			Host.Wait(1);
+			Assert.Equal("X2", Text("coinMultiText"));
+			Assert.Equal("101", Text("CoinCount"));
+			Assert.Equal("+50", Text("coinNumText"));
+			Assert.Equal(0, Run.CollectJewel);
+			Assert.False(Shown<CollectEffect>());
+			float score = Run.ScoreCount;
+			Host.Place("NewAddScoreItem", 0, 10);
+			Host.Place("NewAddEnergyItem", 0, 15);
+			Host.Wait(1);
+			Assert.Equal("+100", Text("scoreNumText"));
+			Assert.Equal(((int)Run.ScoreCount).ToString(), Text("ScoreCount"));
+			Assert.True(Run.ScoreCount >= score + 100 + 19);
+			Assert.Equal(1, Run.CurEnergyNum);
+			Assert.True(Shown<TipsChongNeng>());
+		}
+
+		// R5: magnet, double coins, speed-up and must-kill run at once, flight after; each ends
+		// after its time or distance; a spring launches; a full energy bar fires the must-kill;
+		// the transformation gates enlarge and restore.
+		[Fact]
+		public void PowerUpsStartLastAndEnd()
+		{
+			StartRun(guideDone: true);
+			Host.Place("Magnet", 0, 10);
+			Host.Place("MultipleCoin", 0, 11);
+			Host.Place("SpeedUp", 0, 12);
+			Host.Place("MustKill", 0, 13);
+			Host.Place("JumpObstacle", 0, 40);
+			Host.Place("Coin", 1, 40);
+			Host.Wait(1);
+			Assert.Equal(GameData.BaseRunSpeed * 1.5f, Run.runSpeed);
+			Assert.True(PlayerController.Instance.IsMustKillong);
+			Host.Wait(2);
+			Assert.Equal(2, Run.CollectCoin);
+			Assert.Equal(3, Run.PlayerHP);
+			Host.Wait(3);
+			Assert.Null(Host.Find("JumpObstacle"));
+			Assert.Equal(GameData.BaseRunSpeed, Run.runSpeed);
+			Assert.False(PlayerController.Instance.IsMustKillong);
+			Host.Place("Aircraft", 0, 10);
+			Host.Wait(2);
+			Assert.Equal(PlayerState.Fly, Run.CurPlayerState);
+			Assert.Equal(PlayerController.Instance.flyHeight, Runner.position.y, 1);
+			Host.Wait(3);
+			Assert.Equal(1, Run.CoinMultiple);
+			Assert.Null(Host.Find("MagnetCheck"));
+			Host.Wait(6);
+			Assert.Equal(PlayerState.Null, Run.CurPlayerState);
+			Assert.Equal(0, Runner.position.y, 2);
+
+			Host.Place("Spring", 0, 10);
+			Host.Wait(1);
+			Assert.Equal(PlayerState.PreSpringJump, Run.CurPlayerState);
+			Host.Wait(2);
+			Assert.Equal(0, Runner.position.y, 2);
+			for (int i = 0; i < GameData.MaxEnergyNum; i++)
+			{
+				Host.Place("NewAddEnergyItem", 0, 10 + i);
+			}
+			Host.Wait(1);
+			Assert.True(PlayerController.Instance.IsMustKillong);
+			Assert.Equal(0, Run.CurEnergyNum);
+			Host.Place("QuickChang", 0, 10);
+			Host.Wait(1);
+			Assert.Equal(PlayerState.Enlarge, Run.CurPlayerState);
+			Host.Place("QuickChangLeave", 0, 10);
+			Host.Wait(1);
+			Assert.Equal(PlayerState.Null, Run.CurPlayerState);
+		}
+
+		// R6: an obstacle costs a heart, a picked-up shield takes the next hit, the last heart is death.
+		[Fact]
+		public void ObstaclesCostHeartsShieldGuards()
+		{
+			StartRun(guideDone: true);
+			Transform hearts = Find<PlayerInfo>().hpFront;
+			HitObstacle();
+			Assert.Equal(2, Run.PlayerHP);
+			Assert.False(hearts.GetChild(2).gameObject.activeSelf);
+			Host.Place("ProtectShield", 0, 10);
+			Host.Wait(1);
+			Assert.Equal(1, PlayerData.Instance.GetItemNum(PlayerData.ItemType.ProtectShield));
+			HitObstacle();
+			Assert.Equal(2, Run.PlayerHP);
+			Assert.Equal(0, PlayerData.Instance.GetItemNum(PlayerData.ItemType.ProtectShield));
+			HitObstacle();
+			HitObstacle();
+			Assert.Equal(0, Run.PlayerHP);
+			Assert.True(Run.IsDead);
+			float z = Runner.position.z;
+			Host.Wait(0.5f);
+			Assert.Equal(z, Runner.position.z);
+		}
+
+		// R7: death opens the revive offer; reviving takes 10 jewels and runs on with full hearts
+		// after the countdown; declining the next one shows the score, and the coins are saved.
+		[Fact]
+		public void DeathReviveThenScoreSaved()
+		{
+			StartRun(guideDone: true);
+			Host.Place("QianDai", 0, 10);
+			for (int i = 0; i < 3; i++)
+			{
+				HitObstacle();
+			}
+			Assert.True(Shown<RebornBox>());
+			Host.Tap("RebornBox", "RebornOnClick");
+			Assert.Equal(0, PlayerData.Instance.GetItemNum(PlayerData.ItemType.Jewel));
+			Assert.True(Shown<GameResumeBox>());
+			Host.Wait(3);
+			Assert.True(Run.IsRunning);
+			Assert.Equal(3, Run.PlayerHP);
+			Assert.True(PlayerController.Instance.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName(AnimatorNameDefine.RunState));
+			// The obstacles just ahead of a revived runner are cleared for a moment.
+			Host.Wait(1.5f);
+			for (int i = 0; i < 3; i++)
+			{
+				HitObstacle();
+			}
+			Host.Tap("RebornBox", "CloseOnClick");
+			Assert.True(Shown<ScoreBox>());
+			Assert.Equal("50", Text("CoinText"));
+			Boot();
+			Assert.Equal(1050, PlayerData.Instance.GetItemNum(PlayerData.ItemType.Coin));
+		}
+
+		// R8: the level's coins light the mission stars; the third star wins: the score screen,
+		// the stars saved, the next level open.
+		[Fact]
+		public void MissionStarsWinTheLevel()
+		{
+			StartRun(guideDone: true);
+			Host.Place("QianDai", 0, 10);
+			Host.Place("QianDai", 0, 15);
+			Host.Place("QianDai", 0, 20);
+			Host.Wait(1.5f);
+			Assert.Equal("150/150", Text("CurMissionCount"));
+			Host.Wait(4);
+			Assert.True(Run.isWin);
+			Assert.True(Shown<ScoreBox>());
+			Assert.True(Find<ScoreBox>().WinTitle.activeSelf);
+			Assert.Equal(3, PlayerData.Instance.GetLevelStarState(1));
+			Assert.Equal(2, PlayerData.Instance.GetCurrentChallengeLevel());
+		}
+
+		// R9: the pause box shows the run's current distance, score, time and items and holds the
+		// run; resume counts down first; coming back from the background pauses with the countdown.
+		[Fact]
+		public void PauseShowsRunAndResumes()
+		{
+			StartRun(guideDone: true);
+			Host.Place("ProtectShield", 0, 10);
+			Host.Wait(2);
+			Host.Tap("PlayerUI", "PauseOnClick");
+			Assert.True(Shown<PauseBox>());
+			Assert.Equal(((int)Run.RunDistance).ToString(), Text("distanceCount"));
+			Assert.Equal(((int)Run.ScoreCount).ToString(), Text("scoreCount"));
+			Assert.Equal("00:00:0" + (int)Run.PlayUseTime, Text("UseTime"));
+			Assert.Equal("X1", Text("ProtectCount"));
+			float z = Runner.position.z;
+			Host.Wait(1);
+			Assert.Equal(z, Runner.position.z);
+			Host.Tap("PauseBox", "ResumeOnClick");
+			Assert.True(Shown<GameResumeBox>());
+			Assert.True(Run.IsPause);
+			Host.Wait(3);
+			Assert.False(Run.IsPause);
+			Assert.True(Runner.position.z > z);
+			EngineHost.SendApplicationPause(true);
+			EngineHost.SendApplicationPause(false);
+			Host.Step(1);
+			Assert.True(Run.IsPause);
+			Assert.True(Shown<GameResumeBox>());
+		}
+	}
+}
