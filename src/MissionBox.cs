@@ -79,6 +79,8 @@ public class MissionBox : UIBoxBase {
 		yield return new WaitForSeconds(1.5f);
 		// A box opened over the intro (the offer's gift) hands back to it first, or the stack
 		// would later return to the gone intro.
+		while (UIManager.Instance.curBoxType != UIBoxType.MissionBox)
+			yield return null;
 		UIManager.Instance.Hide(UIBoxType.MissionBox);
 	}
 

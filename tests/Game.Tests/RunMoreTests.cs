@@ -66,7 +66,6 @@ namespace Game.Tests
 			Assert.True(PlayerController.Instance.isCanTouch);
 		}
 
-
 		// R13: on a replayed level the intro offers the halving: free up to the fourth use, then 20
 		// jewels; short of them the jewel gift opens, and after buying it (even past the intro's
 		// end) the run goes on with the HUD on top.
@@ -241,6 +240,5 @@ namespace Game.Tests
 			Host.Wait(1.5f);
 			Host.Tap("RebornBox", "CloseOnClick");
 		}
-
 	}
 }
