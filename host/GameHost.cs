@@ -335,10 +335,18 @@ public class GameHost
 		PlayerData data = PlayerData.Instance;
 		sb.AppendLine("coins " + data.GetItemNum(PlayerData.ItemType.Coin) + ", jewels " + data.GetItemNum(PlayerData.ItemType.Jewel)
 			+ ", strength " + data.GetStrength());
+		if (AudioManger.Instance.CurMusic != null)
+		{
+			sb.AppendLine("music " + AudioManger.Instance.CurMusic);
+		}
+		if (EngineHost.LastOpenedUrl != null)
+		{
+			sb.AppendLine("opened " + EngineHost.LastOpenedUrl);
+		}
 		if (EngineHost.CurrentScene == "GameScene" && GameData.Instance != null)
 		{
 			GameData g = GameData.Instance;
-			sb.AppendLine("run: distance " + (int)g.RunDistance + ", score " + (int)g.ScoreCount + ", HP " + g.PlayerHP + ", state " + g.CurPlayerState
+			sb.AppendLine("run: distance " + (int)g.RunDistance + ", score " + (int)g.ScoreCount + ", HP " + g.PlayerHP + ", state " + g.CurPlayerState + ", x " + PlayerController.Instance.transform.position.x.ToString("0.#", CultureInfo.InvariantCulture)
 				+ (g.IsDead ? ", dead" : "") + (g.IsPause ? ", paused" : ""));
 		}
 		return sb.ToString().TrimEnd();

@@ -9,7 +9,7 @@ using UnityEngine;
 // game spawns or loads, as the missing prefab asset would hold it. A spec is ';'-separated:
 // the first part lists the root's tokens, each further part is "child/path: tokens" (a segment
 // "Name1-3" makes Name1..Name3). Tokens: a component type name; "#Tag"; "trigger" (a trigger
-// BoxCollider); "inactive" (authored switched off); "field=value" (an array field's count, or a value for the field).
+// BoxCollider); "high" (its box raised to roll under); "inactive" (authored switched off); "field=value" (an array field's count, or a value for the field).
 public static class PrefabTable
 {
 	const string Item = "#Item trigger ";
@@ -105,7 +105,7 @@ public static class PrefabTable
 		["WinItem"] = Item + "WinItem",
 		["QianDai"] = Item + "NewAddCoinItem itemType=QianDai num=50",
 		["JumpObstacle"] = Item + "CommonObstacle itemType=JumpObstacle; Body: MeshFilter",
-		["RollObstacle"] = Item + "CommonObstacle itemType=RollObstacle; Body: MeshFilter",
+		["RollObstacle"] = Item + "high CommonObstacle itemType=RollObstacle; Body: MeshFilter",
 		["LittleObstacle"] = Item + "CommonObstacle itemType=LittleObstacle; Body: MeshFilter",
 		["DinosaurObstacle"] = Item + "CommonObstacle itemType=DinosaurObstacle; Body: MeshFilter",
 		["Knife"] = Item + "Sword itemType=Knife; Trigger: TriggerCheck trigger",
@@ -209,6 +209,11 @@ public static class PrefabTable
 			else if (token == "wide")
 			{
 				go.GetComponent<BoxCollider>().size = new Vector3(10, 10, 1);
+			}
+			else if (token == "high")
+			{
+				// Above a rolling runner's head, within a standing one's.
+				go.GetComponent<BoxCollider>().center = new Vector3(0, 1.5f, 0);
 			}
 			else if (token.StartsWith("z="))
 			{

@@ -170,6 +170,8 @@ public class GameData : MonoSingletonBase<GameData>
 	public void StartRun()
 	{
 		isStartRun = true;
+		// The run's own music (SpeciaEventLeave returns to it after a special event).
+		AudioManger.Instance.PlayMusic(AudioManger.MusicName.GameBackground);
 		PlayerHP = playerHP;
 		CurEnergyNum = curEnergyNum;
 		ScoreCount = scoreCount;

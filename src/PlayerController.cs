@@ -44,6 +44,7 @@ public class PlayerController : MonoSingletonBase<PlayerController>
 	const float OpeningTime = 1.5f;
 	const float RemoveObstacleTime = 1.5f;
 	const float WinStandUpTime = 2f;
+	const float StandHeight = 1.8f;			// the capsule, from the feet up
 	#endregion
 
 	#region 特效
@@ -174,6 +175,9 @@ public class PlayerController : MonoSingletonBase<PlayerController>
 			dy = Toward(pos.y, isUp ? ground + flyHeight : ground, flySpeed * dt);
 			verticalSpeed = 0;
 		}
+		// A rolling runner is half as tall, so it passes under a high obstacle.
+		character.height = data.CurPlayerState == PlayerState.Roll ? StandHeight / 2 : StandHeight;
+		character.center = new Vector3(0, character.height / 2, 0);
 		character.Move(new Vector3(dx, dy, data.runSpeed * dt));
 
 		if (isSpringJump && verticalSpeed <= 0 && data.CurPlayerState == PlayerState.PreSpringJump)

@@ -63,6 +63,14 @@ namespace Game.Tests
 			Assert.Equal(PlayerState.Roll, Run.CurPlayerState);
 			Host.Wait(0.7f);
 			Assert.Equal(PlayerState.Null, Run.CurPlayerState);
+			// A jump clears a low obstacle and a roll passes under a high one.
+			Host.Place("JumpObstacle", 1, 6);
+			Host.Swipe("up");
+			Host.Wait(1);
+			Host.Place("RollObstacle", 1, 6);
+			Host.Swipe("down");
+			Host.Wait(1);
+			Assert.Equal(3, Run.PlayerHP);
 		}
 
 		// R3: entering a group lays the next one ahead; leaving it recycles its roads; distance and score grow.
