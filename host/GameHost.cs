@@ -134,6 +134,7 @@ public class GameHost
 				case "type": return Type(a[1], a[2]);
 				case "swipe": return Swipe(a[1]);
 				case "back": return Back();
+				case "background": return Background();
 				case "wait": return Wait(float.Parse(a[1], CultureInfo.InvariantCulture));
 				case "place":
 					string[] p = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
@@ -283,6 +284,15 @@ public class GameHost
 		EngineHost.PressKey(KeyCode.Escape);
 		Step(SettleFrames);
 		return "back";
+	}
+
+	// The player leaves the game for the home screen and comes back.
+	public string Background()
+	{
+		EngineHost.SendApplicationPause(true);
+		EngineHost.SendApplicationPause(false);
+		Step(SettleFrames);
+		return "back from the background";
 	}
 
 	public string Wait(float seconds)

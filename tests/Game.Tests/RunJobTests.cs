@@ -271,9 +271,7 @@ namespace Game.Tests
 			Host.Wait(3);
 			Assert.False(Run.IsPause);
 			Assert.True(Runner.position.z > z);
-			EngineHost.SendApplicationPause(true);
-			EngineHost.SendApplicationPause(false);
-			Host.Step(1);
+			Host.Background();
 			Assert.True(Run.IsPause);
 			Assert.True(Shown<GameResumeBox>());
 		}
