@@ -23,6 +23,8 @@ namespace Game.Tests
 		// A new process on the same saves.
 		protected void Boot()
 		{
+			// The same draws every run, so a test's random picks (daily set, groups) repeat.
+			UnityEngine.Random.InitState(1);
 			Host = new GameHost(SaveDir, true);
 			Host.Boot();
 		}
