@@ -40,11 +40,6 @@ public class DataTable
 		get { return keys; }
 	}
 
-	public bool Has(string key)
-	{
-		return rows.ContainsKey(key);
-	}
-
 	public string Get(string key, string column)
 	{
 		return rows[key][columns[column]];
