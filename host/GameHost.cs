@@ -140,7 +140,8 @@ public class GameHost
 					string[] p = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 					return Place(p[1], p.Length > 2 ? int.Parse(p[2]) : 0, p.Length > 3 ? float.Parse(p[3], CultureInfo.InvariantCulture) : 10f);
 				case "show": return Show();
-				case "quit": EngineHost.QuitRequested = true; return "quit";
+				case "slide": return Slide(a[1], float.Parse(a[2], CultureInfo.InvariantCulture));
+				case "quit": return Quit();
 				default: return "unknown command: " + a[0];
 			}
 		}
@@ -295,6 +296,34 @@ public class GameHost
 		return "back from the background";
 	}
 
+	// A player closing the app: it goes to the background first, then ends.
+	public string Quit()
+	{
+		EngineHost.SendApplicationPause(true);
+		EngineHost.QuitRequested = true;
+		return "quit";
+	}
+
+	// Each slider's button sends its box these handlers, with "Down" and "Up" added, as the prefab wires them.
+	static readonly Dictionary<string, string> SliderHandlers = new Dictionary<string, string>
+	{
+		["MusicValueBar"] = "MusicVolumeBt",
+		["SoundValueBar"] = "SoundVolumeBt",
+	};
+
+	// A finger holds the slider, drags it to the value for a few frames, and lets go.
+	public string Slide(string objectName, float value)
+	{
+		GameObject go = Need(objectName);
+		Component box = go.GetComponentInParent<UIBoxBase>();
+		box.SendMessage(SliderHandlers[objectName] + "Down");
+		go.GetComponentInChildren<tk2dUIScrollbar>().Value = value;
+		Step(5);
+		box.SendMessage(SliderHandlers[objectName] + "Up");
+		Step(SettleFrames);
+		return "slid " + objectName + " to " + value.ToString(CultureInfo.InvariantCulture);
+	}
+
 	public string Wait(float seconds)
 	{
 		int frames = Mathf.CeilToInt(seconds / EngineHost.FrameTime);
@@ -345,6 +374,7 @@ public class GameHost
 		PlayerData data = PlayerData.Instance;
 		sb.AppendLine("coins " + data.GetItemNum(PlayerData.ItemType.Coin) + ", jewels " + data.GetItemNum(PlayerData.ItemType.Jewel)
 			+ ", strength " + data.GetStrength());
+		sb.AppendLine("volume music " + AudioManger.Instance.MusicVolume.ToString(CultureInfo.InvariantCulture) + ", sound " + AudioManger.Instance.SoundVolume.ToString(CultureInfo.InvariantCulture));
 		if (AudioManger.Instance.CurMusic != null)
 		{
 			sb.AppendLine("music " + AudioManger.Instance.CurMusic);

@@ -20,6 +20,11 @@ public static class Program
 				Console.WriteLine(result);
 			}
 		}
+		// The end of the input closes the game as the quit command does.
+		if (!EngineHost.QuitRequested)
+		{
+			host.Quit();
+		}
 		return 0;
 	}
 }

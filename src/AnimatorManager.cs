@@ -291,7 +291,7 @@ public class AnimatorManager : MonoBehaviour
         anim.SetTrigger("FlyDownTrigger");
     }
     /// <summary>
-    /// Counts raw frame time and ignores pause. A time of 0 or less plays FlyDown at once.
+    /// Paused frames do not consume time. A time of 0 or less plays FlyDown at once.
     /// </summary>
     public void Fly(float time)
     {
@@ -301,6 +301,8 @@ public class AnimatorManager : MonoBehaviour
     {
         while (time > 0)
         {
+            while (MonoSingletonBase<GameData>.Instance.IsPause)
+                yield return 0;
             time -= Time.deltaTime;
             yield return 0;
         }

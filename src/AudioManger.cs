@@ -106,6 +106,7 @@ public class AudioManger : MonoBehaviour
 		{
 			musicVolume = value;
 			musicSource.volume = value;
+			SingletonBase<PlayerData>.Instance.SetMusicVolume(value);
 		}
 	}
 
@@ -118,6 +119,7 @@ public class AudioManger : MonoBehaviour
 		set
 		{
 			soundVolume = value;
+			SingletonBase<PlayerData>.Instance.SetSoundVolume(value);
 			foreach (AudioSource source in soundSources.Values)
 			{
 				source.volume = value;

@@ -284,6 +284,7 @@ public class DuplicateBoxManage:UIBoxBase
 
 				SingletonBase<PlayerData>.Instance.SetStrengthRecoverLT (DateTime.Now.Ticks);
 			}
+			eftmRecoverCountDown.text = GetFormatRecoverCountDownTime ();
 				
 			yield return new WaitForSeconds (1);
 		}

@@ -45,7 +45,7 @@ public class GameController : MonoBehaviour
             if (GameData.Instance.isStartRun && !GameData.Instance.IsPause && !GameData.Instance.isWin && !GameData.Instance.IsDead)
             {
                 GameData.Instance.IsPause = true;
-                GameResumeBox.Instance.Show();
+                UIManager.Instance.Show(UIBoxType.ResumeBox);
             }
         }
     }

@@ -55,9 +55,9 @@ public class GameUpgradePart : MonoBehaviour {
 		if(curLevel < maxLevel)
 		{
 			ShowFullLevelContent(false);
-			OrigAdditionText.text = ModelData.Instance.GetCoinAddPercent(modelId)*100+"%-";
+			OrigAdditionText.text = Mathf.RoundToInt(ModelData.Instance.GetCoinAddPercent(modelId)*100)+"%-";
 			// modelId+1 is the next level's row, so it is read only while curLevel < maxLevel.
-			UpgradeAdditionText.text = ModelData.Instance.GetCoinAddPercent(modelId+1)*100+"%";
+			UpgradeAdditionText.text = Mathf.RoundToInt(ModelData.Instance.GetCoinAddPercent(modelId+1)*100)+"%";
 			UpgradeAdditionText.gameObject.SetActive(true);
 			// Throws if the configured upgrade type is not an ItemType name.
 			upgradeType = (PlayerData.ItemType)System.Enum.Parse(typeof(PlayerData.ItemType),ModelData.Instance.GetUpgradeType(modelId+1));
@@ -89,7 +89,7 @@ public class GameUpgradePart : MonoBehaviour {
 		else
 		{
 			ShowFullLevelContent(true);
-			OrigAdditionText.text = ModelData.Instance.GetCoinAddPercent(modelId)*100+"%";
+			OrigAdditionText.text = Mathf.RoundToInt(ModelData.Instance.GetCoinAddPercent(modelId)*100)+"%";
 			UpgradeAdditionText.gameObject.SetActive(false);
 		}
 	}

@@ -30,6 +30,18 @@ public class PlatformSetting : MonoBehaviour
 		DontDestroyOnLoad(gameObject);
 	}
 
+	/// <summary>
+	/// Leaving for the background saves the player's data, in either scene, as a closed app
+	/// gets no other chance.
+	/// </summary>
+	void OnApplicationPause(bool isPause)
+	{
+		if (isPause)
+		{
+			SingletonBase<PlayerData>.Instance.SaveData();
+		}
+	}
+
 	public void OnMoreGame()
 	{
 		Application.OpenURL(MoreGameUrl);

@@ -618,5 +618,15 @@ public class PlayerData : SingletonBase<PlayerData>
 	{
 		return s.soundVolume;
 	}
+
+	public void SetMusicVolume(float volume)
+	{
+		s.musicVolume = volume;
+	}
+
+	public void SetSoundVolume(float volume)
+	{
+		s.soundVolume = volume;
+	}
 	#endregion
 }

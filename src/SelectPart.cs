@@ -33,7 +33,7 @@ public class SelectPart : MonoBehaviour {
         }
         nameText.text = ModelData.Instance.GetName(showModelId) + " LV." + ModelData.Instance.GetLevel(showModelId);
         descText.text = ModelData.Instance.GetDesc(showModelId);
-        skillText.text = "+" + ModelData.Instance.GetCoinAddPercent(showModelId) * 100 + "%";
+        skillText.text = "+" + Mathf.RoundToInt(ModelData.Instance.GetCoinAddPercent(showModelId) * 100) + "%";
         maxLevel = ModelData.Instance.GetMaxLevel(showModelId);
 
         int lifeStep = IDTool.GetHPStep(ModelData.Instance.GetHP(showModelId));

@@ -57,9 +57,9 @@ public class UpgradePart : MonoBehaviour {
         //升级信息区
         if (curLevel < maxLevel) {
             ShowFullLevelContent(false);
-            OrigAdditionText.text = ModelData.Instance.GetCoinAddPercent(modelId) * 100 + "%-";
+            OrigAdditionText.text = Mathf.RoundToInt(ModelData.Instance.GetCoinAddPercent(modelId) * 100) + "%-";
             // The next level's data is read from modelId + 1.
-            UpgradeAdditionText.text = ModelData.Instance.GetCoinAddPercent(modelId + 1) * 100 + "%";
+            UpgradeAdditionText.text = Mathf.RoundToInt(ModelData.Instance.GetCoinAddPercent(modelId + 1) * 100) + "%";
             UpgradeAdditionText.gameObject.SetActive(true);
             // Enum.Parse throws ArgumentException if the data string is not an ItemType name.
             upgradeType = (PlayerData.ItemType)Enum.Parse(typeof(PlayerData.ItemType), ModelData.Instance.GetUpgradeType(modelId + 1));
@@ -89,7 +89,7 @@ public class UpgradePart : MonoBehaviour {
         }
         else {
             ShowFullLevelContent(true);
-            OrigAdditionText.text = ModelData.Instance.GetCoinAddPercent(modelId) * 100 + "%";
+            OrigAdditionText.text = Mathf.RoundToInt(ModelData.Instance.GetCoinAddPercent(modelId) * 100) + "%";
             UpgradeAdditionText.gameObject.SetActive(false);
         }
     }

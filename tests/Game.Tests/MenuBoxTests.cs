@@ -131,18 +131,16 @@ namespace Game.Tests
 		public void SettingsSlidersSetVolumes()
 		{
 			Host.Tap("MainInterface", "SettingOnClick");
-			SettingBoxControl box = Find<SettingBoxControl>();
-			Host.Tap("SettingBox", "MusicVolumeBtDown");
-			box.MusicValueBar.Value = 0f;
-			Host.Wait(0.1f);
-			Host.Tap("SettingBox", "MusicVolumeBtUp");
-			box.MusicValueBar.Value = 0.9f;
-			Host.Tap("SettingBox", "SoundVolumeBtDown");
-			box.SoundValueBar.Value = 0.25f;
-			Host.Wait(0.1f);
-			Host.Tap("SettingBox", "SoundVolumeBtUp");
+			Host.Slide("MusicValueBar", 0f);
+			Host.Slide("SoundValueBar", 0.25f);
 			Assert.Equal(0.001f, AudioManger.Instance.MusicVolume);
 			Assert.Equal(0.25f, AudioManger.Instance.SoundVolume);
+			// Reopened, the sliders stay where they were set.
+			Host.Tap("SettingBox", "CloseBtOnClick");
+			Host.Tap("MainInterface", "SettingOnClick");
+			SettingBoxControl box = Find<SettingBoxControl>();
+			Assert.Equal(0.001f, box.MusicValueBar.Value);
+			Assert.Equal(0.25f, box.SoundValueBar.Value);
 
 			Host.Tap("SettingBox", "OnMoreGame");
 			Assert.Equal(PlatformSetting.Instance.MoreGameUrl, EngineHost.LastOpenedUrl);
@@ -150,6 +148,11 @@ namespace Game.Tests
 			Assert.Equal(PlatformSetting.Instance.AboutInfoUrl, EngineHost.LastOpenedUrl);
 			Host.Tap("SettingBox", "CloseBtOnClick");
 			Assert.False(Shown<SettingBoxControl>());
+			// Kept after the game is closed.
+			Host.Quit();
+			Boot();
+			Assert.Equal(0.001f, AudioManger.Instance.MusicVolume);
+			Assert.Equal(0.25f, AudioManger.Instance.SoundVolume);
 		}
 
 		// M17: the call button dials ComplainData's number.

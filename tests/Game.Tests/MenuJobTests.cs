@@ -42,10 +42,8 @@ namespace Game.Tests
 			Assert.Equal(1, Data.GetSignInTimes());
 			Assert.Equal(DateTime.Today, DateTime.Parse(Data.GetLastSignInDate()).Date);
 
-			// Quit (which saves) and start again the same day: no second sign-in.
-			Host.Tap("MainInterface", "BackOnClick");
-			Host.Tap("QuitGameBox", "SureQuitOnClick");
-			Assert.True(EngineHost.QuitRequested);
+			// Closed (by way of the background, which saves) and started again the same day: no second sign-in.
+			Host.Quit();
 			Boot();
 			Assert.True(Shown<MainInterfaceControl>());
 			Assert.False(Shown<SignInBox>());
@@ -133,6 +131,7 @@ namespace Game.Tests
 			Assert.Equal(500 + 20000 - 2000, Data.GetItemNum(Item.Coin));
 			Assert.Equal(new[] { 103 }, Data.GetModelState());
 			Assert.Equal("10%-", part.OrigAdditionText.text);
+			Assert.Equal("15%", part.UpgradeAdditionText.text);
 			Assert.Equal(4, Hearts(part.hpFront));
 
 			Host.Tap("UpgradePart", "UpgradeOnClick");
@@ -278,6 +277,7 @@ namespace Game.Tests
 			Assert.Equal(40, Data.GetStrength());
 			Host.Wait(1.1f);
 			Assert.Equal("X 40", Find<DuplicateBoxManage>().curStrngthText.text);
+			Assert.Matches("^5[34]:[0-5][0-9]$", Find<DuplicateBoxManage>().eftmRecoverCountDown.text);
 			long carried = (DateTime.Now.Ticks - Data.GetStrengthRecoverLT()) / TimeSpan.TicksPerSecond;
 			Assert.InRange(carried, 355, 370);
 

@@ -146,9 +146,14 @@ namespace Game.Tests
 			Host.Wait(2);
 			Assert.Equal(PlayerState.Fly, Run.CurPlayerState);
 			Assert.Equal(PlayerController.Instance.flyHeight, Runner.position.y, 1);
-			Host.Wait(3);
+			// A pause holds the flight as it holds the other power-ups.
+			Host.Tap("PlayerUI", "PauseOnClick");
+			Host.Wait(9);
+			Host.Tap("PauseBox", "ResumeOnClick");
+			Host.Wait(6);
 			Assert.Equal(1, Run.CoinMultiple);
 			Assert.Null(Host.Find("MagnetCheck"));
+			Assert.Equal(PlayerState.Fly, Run.CurPlayerState);
 			Host.Wait(6);
 			Assert.Equal(PlayerState.Null, Run.CurPlayerState);
 			Assert.Equal(0, Runner.position.y, 2);
@@ -274,6 +279,17 @@ namespace Game.Tests
 			Host.Background();
 			Assert.True(Run.IsPause);
 			Assert.True(Shown<GameResumeBox>());
+			// Then the run goes on as before: the back key pauses, and death offers the revive.
+			Host.Wait(3);
+			Host.Back();
+			Assert.True(Shown<PauseBox>());
+			Host.Tap("PauseBox", "ResumeOnClick");
+			Host.Wait(3);
+			for (int i = 0; i < 4; i++)
+			{
+				HitObstacle();
+			}
+			Assert.True(Shown<RebornBox>());
 		}
 	}
 }

@@ -5,18 +5,24 @@ namespace Game.Tests
 {
 	public class RunMoreTests : RunTest
 	{
-		// R10: the pause box's restart opens ExitGameBox; confirming loads the menu with the main menu.
+		// R10: the pause box's restart opens ExitGameBox; confirming loads the menu with the main menu;
+		// an upgrade made in the run is kept after the game is closed.
 		[Fact]
 		public void LeaveRunToMainMenu()
 		{
 			StartRun();
 			Host.Tap("PlayerUI", "PauseOnClick");
+			Host.Tap("PauseBox", "UpgradeOnClick");
+			Host.Tap("gameUpgradePart", "UpgradeOnClick");
 			Host.Tap("PauseBox", "RestartOnClick");
 			Assert.True(Shown<ExitGameBox>());
 			Host.Tap("ExitGameBox", "SureBtOnClick");
 			Host.Wait(1);
 			Assert.Equal("UIScene", EngineHost.CurrentScene);
 			Assert.True(Shown<MainInterfaceControl>());
+			Host.Quit();
+			Boot();
+			Assert.Contains(102, PlayerData.Instance.GetModelState());
 		}
 
 		// R11: the pause box's upgrade opens GameModelBox; an upgrade takes its price once, and when
