@@ -131,7 +131,7 @@ public class GameHost
 			{
 				case "boot": return Boot();
 				case "tap": return Tap(a[1], a[2]);
-				case "type": return Type(a[1], a[2]);
+				case "type": return Type(a[1], a.Length > 2 ? a[2] : "");
 				case "swipe": return Swipe(a[1]);
 				case "back": return Back();
 				case "background": return Background();

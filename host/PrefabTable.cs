@@ -101,6 +101,9 @@ public static class PrefabTable
 		["NewAddEnlagerItem"] = Item + "NewAddEnlagerItem",
 		["NewGuangZhiKuiZengGift"] = Item + "NewGuangZhiKuiZengGift",
 		["SpeciaEvents"] = Item + "SpeciaEvents itemType=AwardEvent",
+		["SpeciaEventsStrange"] = Item + "SpeciaEvents itemType=StrangeEvent",
+		["SpeciaEventsHighDifficult"] = Item + "SpeciaEvents itemType=HighDifficultEvent",
+		["SpeciaEventsBoss"] = Item + "SpeciaEvents itemType=BossEvent",
 		["SpeciaEventLeave"] = Item + "SpeciaEventLeave",
 		["WinItem"] = Item + "WinItem",
 		["QianDai"] = Item + "NewAddCoinItem itemType=QianDai num=50",
@@ -108,7 +111,7 @@ public static class PrefabTable
 		["RollObstacle"] = Item + "high CommonObstacle itemType=RollObstacle; Body: MeshFilter",
 		["LittleObstacle"] = Item + "CommonObstacle itemType=LittleObstacle; Body: MeshFilter",
 		["DinosaurObstacle"] = Item + "CommonObstacle itemType=DinosaurObstacle; Body: MeshFilter",
-		["Knife"] = Item + "Sword itemType=Knife; Trigger: TriggerCheck trigger",
+		["Knife"] = Item + "Sword itemType=Knife; Trigger: TriggerCheck trigger triggleType=Sword",
 		["RollStone"] = Item + "RollObjScr itemType=RollStone; rotateChild: MeshFilter",
 		["Stone"] = Item + "Stone; Trigger: StoneTriggle trigger",
 		["RockVehicle"] = Item + "RockVehicle; Trigger: TriggerCheck trigger",
@@ -127,6 +130,11 @@ public static class PrefabTable
 			{
 				return null;
 			}
+		}
+		// The build's pay version: GAME_PAY_VERSION (a PayVersionItemType name or number), else 0.
+		if (name == "UIScene/PlatformSetting")
+		{
+			spec += " PayVersionType=" + (Environment.GetEnvironmentVariable("GAME_PAY_VERSION") ?? "0");
 		}
 		GameObject root = new GameObject(name.Substring(name.LastIndexOf('/') + 1));
 		var made = new List<GameObject>();

@@ -17,7 +17,8 @@ public static class Scenes
 		("ReduceHideItem", new Vector3(8, 6, 20), new Vector3(0, 1, 12)),
 		("ItemAnimationCheck", new Vector3(8, 6, 2), new Vector3(0, 1, 30)),
 		("ItemTypeCheck", new Vector3(8, 6, 1), new Vector3(0, 1, -2)),
-		("NewPlayerGuideCheck", new Vector3(8, 6, 2), new Vector3(0, 1, 10)),
+		// An obstacle meets it 6.5 m ahead: a jump or a roll made at the hint clears it.
+		("NewPlayerGuideCheck", new Vector3(8, 6, 2), new Vector3(0, 1, 5)),
 		("MissionPromptCheck", new Vector3(8, 6, 2), new Vector3(0, 1, 40)),
 	};
 
@@ -44,6 +45,8 @@ public static class Scenes
 			{
 				roots.Add(Root(manager, manager));
 			}
+			// The guide's overlay is built hidden; NewPlayerGuide shows it when a guide step starts.
+			roots.Find(r => r.name == "NewPlayerGuide").GetComponent<NewPlayerGuide>().GuideObj.SetActive(false);
 			roots.Add(Runner());
 			roots.Add(Root("UIManager", "UIManager"));
 			roots.Add(Root("GameController", "GameController"));

@@ -110,7 +110,8 @@ namespace Game.Tests
 			Assert.True(Shown<GiftBox>());
 		}
 
-		// M15: a code is cleaned, checked and refused (the check refuses every code): the notice shows for 0.8 s.
+		// M15: a code is cleaned, checked and refused (the check refuses every code): the notice shows
+		// for 0.8 s. An empty field (typed as no text) is refused too.
 		[Fact]
 		public void RedeemCodeIsRefusedWithNotice()
 		{
@@ -124,6 +125,9 @@ namespace Game.Tests
 			Assert.Equal(coins, Coins);
 			Assert.Empty(Data.GetExchangeCodes());
 			Assert.Null(Host.Find("KeyConversionBox/Award"));
+			Assert.Equal("typed into KeyConversionBox", Host.Run("type KeyConversionBox"));
+			Host.Tap("KeyConversionBox", "SureBtOnClick");
+			Assert.NotNull(Host.Find("DisableKeyHint"));
 		}
 
 		// M16: dragging a slider sets AudioManger's volume (music never below 0.001); the links open; close.

@@ -281,17 +281,21 @@ namespace Game.Tests
 			long carried = (DateTime.Now.Ticks - Data.GetStrengthRecoverLT()) / TimeSpan.TicksPerSecond;
 			Assert.InRange(carried, 355, 370);
 
-			// The ordinary build sells strength as the power gift; the other one in the strength box.
+			// The ordinary build sells strength as the power gift; with GAME_PAY_VERSION, in the strength box.
 			Host.Tap("DuplicateBox", "AddStrengthBtn");
 			Assert.Equal("gift_title_power", Find<GiftBox>().TitleText.CurrentSpriteName);
-			Host.Tap("GiftBox", "CloseOnClick");
-			PlatformSetting.Instance.PayVersionType = PayVersionItemType.ShenHe;
+			Environment.SetEnvironmentVariable("GAME_PAY_VERSION", "ShenHe");
+			Boot();
+			Environment.SetEnvironmentVariable("GAME_PAY_VERSION", null);
+			Host.Tap("MainInterface", "StartGameOnClick");
+			Host.Tap("ModelBox", "XunBaoOnClick");
 			Host.Tap("DuplicateBox", "AddStrengthBtn");
 			Assert.True(Shown<StrengthBoxManage>());
 			Assert.Equal("X10", Host.Find("strengthItems0").GetComponent<StrengthItem>().tmStrengthAdd.text);
+			Data.SetStrength(40);
 			Host.Tap("strengthItems0", "BuyStrengthByCoin");
 			Assert.Equal(50, Data.GetStrength());
-			Assert.Equal(1000, Data.GetItemNum(Item.Coin));
+			Assert.Equal(500, Data.GetItemNum(Item.Coin));
 			Assert.Empty(EngineHost.Errors);
 		}
 

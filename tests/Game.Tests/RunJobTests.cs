@@ -173,7 +173,8 @@ namespace Game.Tests
 			Assert.Equal(PlayerState.Null, Run.CurPlayerState);
 		}
 
-		// R6: an obstacle costs a heart, a picked-up shield takes the next hit, the last heart is death.
+		// R6: an obstacle (the last one a knife) costs a heart, a picked-up shield takes the next hit,
+		// the last heart is death.
 		[Fact]
 		public void ObstaclesCostHeartsShieldGuards()
 		{
@@ -189,7 +190,9 @@ namespace Game.Tests
 			Assert.Equal(2, Run.PlayerHP);
 			Assert.Equal(0, PlayerData.Instance.GetItemNum(PlayerData.ItemType.ProtectShield));
 			HitObstacle();
-			HitObstacle();
+			Host.Place("Knife", 0, 10);
+			Host.Wait(2);
+			Assert.Empty(EngineHost.Errors);
 			Assert.Equal(0, Run.PlayerHP);
 			Assert.True(Run.IsDead);
 			float z = Runner.position.z;

@@ -41,13 +41,19 @@ namespace Game.Tests
 			Assert.Contains(103, PlayerData.Instance.GetModelState());
 		}
 
-		// R12: a new player's run pauses at an obstacle with its hint until the right swipe; the
-		// dinosaur's hint (Left here) ends the guide.
+		// R12: a new player's run pauses at an obstacle with its hint until the right swipe, which
+		// clears it; the dinosaur's hint (Left here) ends the guide. No hint, no guide overlay: a
+		// swipe in the pause box does not resume.
 		[Fact]
 		public void NewPlayerGuideWaitsForRightSwipe()
 		{
 			StartRun();
-			Host.Place("JumpObstacle", 1, 15);
+			Host.Tap("PlayerUI", "PauseOnClick");
+			Host.Swipe("up");
+			Assert.True(GameData.Instance.IsPause);
+			Host.Tap("PauseBox", "ResumeOnClick");
+			Host.Wait(3.5f);
+			Host.Place("JumpObstacle", 0, 15);
 			Host.Wait(0.5f);
 			Assert.True(GameData.Instance.IsPause);
 			Host.Swipe("left");
@@ -55,6 +61,11 @@ namespace Game.Tests
 			Host.Swipe("up");
 			Assert.False(GameData.Instance.IsPause);
 			Assert.True(PlayerData.Instance.GetNewPlayerState());
+			Host.Place("RollObstacle", 0, 15);
+			Host.Wait(0.5f);
+			Host.Swipe("down");
+			Host.Wait(1);
+			Assert.Equal(3, GameData.Instance.PlayerHP);
 
 			Host.Place("DinosaurObstacle", 1, 15);
 			Host.Wait(0.5f);
@@ -138,8 +149,7 @@ namespace Game.Tests
 		public void SpecialEventAndWeather()
 		{
 			StartRun(guideDone: true);
-			Host.Place("SpeciaEvents", 0, 3);
-			Find<SpeciaEvents>().itemType = ItemType.BossEvent;
+			Host.Place("SpeciaEventsBoss", 0, 3);
 			Host.Wait(0.8f);
 			Assert.Equal("战斗！贝蒙斯坦！", Find<SpecialEventsItem>().eventText.text);
 			Host.Wait(3);
