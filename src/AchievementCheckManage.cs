@@ -167,6 +167,7 @@ public class AchievementCheckManage : MonoSingletonBase<AchievementCheckManage>
 		case AchievementType.Meiri_SingleboardScore:
 		case AchievementType.Meiri_SingleboardGetCoin:
 		case AchievementType.Meiri_SingleboardDistabce:
+		case AchievementType.Meiri_SingleboardPassMustKill:
 		case AchievementType.Meiri_SingleboardGetJewel:
 		case AchievementType.Meiri_UpgradePlayerCount:
 		case AchievementType.Meiri_UpgradeSkillCount:

@@ -74,7 +74,7 @@ public class AnimatorStateCallBack:StateMachineBehaviour {
         else if (stateInfo.IsName(AnimatorNameDefine.PreFlyState))
         {
             // Flight begins only after the pre-fly animation finishes.
-            animatorController.Fly(GameData.AircraftTime);
+            animatorController.Fly(GameData.AircraftTime * GameData.Instance.AircraftTimeAddPercent);
         }
     }
 

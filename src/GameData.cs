@@ -111,7 +111,11 @@ public class GameData : MonoSingletonBase<GameData>
 		set { coinMultiple = value; Raise(CoinMultipleEvent, value); }
 	}
 	public int CollectJewel;
+	// The power-ups' times are multiplied by these: 1 plus the skill's share a level times its level.
 	public float MagnetUseTimeAddPercent = 1;
+	public float MultipleCoinUseTimeAddPercent = 1;
+	public float AircraftTimeAddPercent = 1;
+	public float SpeedUpTimeAddPercent = 1;
 
 	public float runSpeed;
 	public float origRunSpeed;
@@ -138,6 +142,7 @@ public class GameData : MonoSingletonBase<GameData>
 	public int EscapeFireCount;
 	public int EscapeJohnsonCount;
 	public int XiahuaRollAndJumpCount;
+	public int MustKillCount;
 	#endregion
 
 	/// <summary>
@@ -155,12 +160,26 @@ public class GameData : MonoSingletonBase<GameData>
 		if (!IsWuJingMode)
 			playerData.ReduceItemNum(PlayerData.ItemType.Strength, LevelData.Instance.GetExpendPower(playerData.GetSelectedLevel()));
 		playerHP = IDTool.GetHPStep(ModelData.Instance.GetHP(modelId));
-		// Bought forever-double coins double every pickup.
-		coinMultiple = playerData.GetForeverMultipleCoin() == 1 ? 2 : 1;
+		// Bought forever-double coins double every pickup; the hero's coin bonus adds its share.
+		coinMultiple = (playerData.GetForeverMultipleCoin() == 1 ? 2 : 1) * (1 + ModelData.Instance.GetCoinAddPercent(modelId));
+		// The skills in SkillBox's order: magnet, double coins, flight, speed-up.
+		MagnetUseTimeAddPercent = SkillTimeAddPercent(0);
+		MultipleCoinUseTimeAddPercent = SkillTimeAddPercent(1);
+		AircraftTimeAddPercent = SkillTimeAddPercent(2);
+		SpeedUpTimeAddPercent = SkillTimeAddPercent(3);
 		origRunSpeed = runSpeed = specialEventSpeed = BaseRunSpeed;
 		WuJinHighestScore = playerData.GetWuJinHighestScore();
 		curPlayerState = PlayerState.Null;
 		CurPlayerRoadState = PlayerRoadState.StraightRoad;
+	}
+
+	/// <summary>
+	/// 1 plus the saved skill's level (skill id base*100 + level) times its share a level.
+	/// </summary>
+	static float SkillTimeAddPercent(int index)
+	{
+		int skillId = PlayerData.Instance.GetSkillState()[index];
+		return 1 + skillId % 100 * SkillData.Instance.GetTimeAddPercent(skillId / 100 * 100);
 	}
 
 	/// <summary>

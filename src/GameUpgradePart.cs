@@ -130,6 +130,8 @@ public class GameUpgradePart : MonoBehaviour {
 		Init(modelId);
 
 		CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.Upgrade_aoteman, new string[]{"角色升级",ModelData.Instance.GetName(modelId)+"_"+modelId});
+		//成就统计
+		MonoSingletonBase<AchievementCheckManage>.Instance.Check(AchievementType.Meiri_UpgradePlayerCount, 1);
 	}
 
 	private void GiftBoxCallBack()

@@ -11,8 +11,8 @@ public class MultipleCoin : PropsBase
     public override void GetItem()
     {
         PlayerController.Instance.PlayGetNewPropParticle();
-        // Unlike the magnet, the duration here gets no percent bonus.
-        PlayerController.Instance.StartMultipleCoin(GameData.MultipleCoinUseTime);
+        // As with the magnet, the skill's percent lengthens the duration.
+        PlayerController.Instance.StartMultipleCoin(GameData.MultipleCoinUseTime * GameData.Instance.MultipleCoinUseTimeAddPercent);
         HideObj();
     }
 

@@ -336,8 +336,9 @@ public class PlayerController : MonoSingletonBase<PlayerController>
 	}
 
 	/// <summary>
-	/// Lifts off through the PreFly animation. The flight lasts GameData.AircraftTime, counted by
-	/// AnimatorManager.Fly once PreFly ends; the landing restores gravity.
+	/// Lifts off through the PreFly animation. The flight lasts GameData.AircraftTime (lengthened
+	/// by the flight skill), counted by AnimatorManager.Fly once PreFly ends; the landing restores
+	/// gravity.
 	/// </summary>
 	public void StartFly(float time)
 	{
@@ -406,6 +407,8 @@ public class PlayerController : MonoSingletonBase<PlayerController>
 	public void StartMustKillSkill(float distance)
 	{
 		IsMustKillong = true;
+		// Each use counts for the daily "must-kill in one run" achievement.
+		GameData.Instance.MustKillCount++;
 		curMustkill = MustKillKind.Smash;
 		mustKillEndZ = transform.position.z + distance;
 		mustKillCheck.SetActive(true);

@@ -158,8 +158,9 @@ public class PlayerUI : UIBoxBase
 	{
 		if (UseItem(PlayerData.ItemType.MultipleCoin))
 		{
-			PlayerController.Instance.StartMultipleCoin(GameData.MultipleCoinUseTime);
-			multipleCoinProgress.StartCountDown(GameData.MultipleCoinUseTime);
+			float time = GameData.MultipleCoinUseTime * GameData.Instance.MultipleCoinUseTimeAddPercent;
+			PlayerController.Instance.StartMultipleCoin(time);
+			multipleCoinProgress.StartCountDown(time);
 		}
 	}
 
@@ -182,8 +183,9 @@ public class PlayerUI : UIBoxBase
 		}
 		if (UseItem(PlayerData.ItemType.Aircraft))
 		{
-			PlayerController.Instance.StartFly(GameData.AircraftTime);
-			aircraftProgress.StartCountDown(GameData.AircraftTime);
+			float time = GameData.AircraftTime * GameData.Instance.AircraftTimeAddPercent;
+			PlayerController.Instance.StartFly(time);
+			aircraftProgress.StartCountDown(time);
 		}
 	}
 

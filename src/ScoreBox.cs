@@ -3,9 +3,10 @@ using UnityEngine;
 
 /// <summary>
 /// The run's result. On showing, the run's coins and jewels are added and the daily achievements
-/// checked; the endless mode keeps its best score; a won level keeps its best stars and opens the
-/// next level (stars rain over the box), and the win that unlocks the endless mode offers it
-/// (UnlockWujin). Then back to the menu, or the same run again.
+/// and the one-time coin achievement checked; the endless mode keeps its best score; a won level
+/// pays the rewards of its newly reached stars, keeps its best stars and opens the next level
+/// (stars rain over the box), and the win that unlocks the endless mode offers it (UnlockWujin).
+/// Then back to the menu, or the same run again.
 /// </summary>
 public class ScoreBox : UIBoxBase
 {
@@ -62,12 +63,15 @@ public class ScoreBox : UIBoxBase
 		achievement.Check(AchievementType.Meiri_SingleboardGetCoin, (int)gameData.CollectCoin);
 		achievement.Check(AchievementType.Meiri_SingleboardDistabce, (int)gameData.RunDistance);
 		achievement.Check(AchievementType.Meiri_SingleboardGetJewel, gameData.CollectJewel);
+		achievement.Check(AchievementType.Meiri_SingleboardPassMustKill, gameData.MustKillCount);
 		// These count up: one more run done, one more level passed.
 		achievement.Check(AchievementType.Meiri_SingleboardAct, 1);
 		if (gameData.isWin)
 		{
 			achievement.Check(AchievementType.Meiri_PassPlot, 1);
 		}
+		// The one-time 金币达人 keeps the best run's coins.
+		MonoSingletonBase<NewAchievementCheckManager>.Instance.Check(NewAchievementType.Single_CollectionCoin, (int)gameData.CollectCoin);
 
 		if (playerData.GetGameMode().CompareTo("WuJin") == 0)
 		{
@@ -84,6 +88,15 @@ public class ScoreBox : UIBoxBase
 			int star = MissionState.Instance.MissionAlreadyGet;
 			ShowStars(star);
 			StarPoolManager.Instance.Show();
+			// Each star newly reached pays its rewards, as LevelInfoBox shows them.
+			for (int s = playerData.GetLevelStarState(level) + 1; s <= star; s++)
+			{
+				foreach (string award in LevelData.Instance.GetLevelAwardStarStr(s, level).Split('|'))
+				{
+					string[] details = award.Split('=');
+					playerData.AddItemNum(details[0], int.Parse(details[3]));
+				}
+			}
 			if (star > playerData.GetLevelStarState(level))
 			{
 				playerData.SetLevelStarState(level, star);

@@ -10,7 +10,7 @@ public class SpeedUp : PropsBase
             return;
 
         AudioManger.Instance.PlaySound(AudioManger.SoundName.SpeedUp, GlobalConst.LoopStyle.Loop_1, 0);
-        PlayerController.Instance.StartSpeedUp(GameData.SpeedUpTime);
+        PlayerController.Instance.StartSpeedUp(GameData.SpeedUpTime * MonoSingletonBase<GameData>.Instance.SpeedUpTimeAddPercent);
     }
 
     public override void PlayItemAnimation()

@@ -128,6 +128,9 @@ public class UpgradePart : MonoBehaviour {
         SingletonBase<PlayerData>.Instance.UpdateModelState(modelId);
         Init(modelId);
         CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.Upgrade_aoteman, "角色升级", ModelData.Instance.GetName(modelId) + "_" + modelId);
+        //成就统计
+        MonoSingletonBase<AchievementCheckManage>.Instance.Check(AchievementType.Meiri_UpgradePlayerCount, 1);
+        MeiriAchievementBox.Instance.Refresh();
     }
 
     void GiftBoxCallBack() {

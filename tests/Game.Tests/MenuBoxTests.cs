@@ -5,7 +5,7 @@ using Xunit;
 namespace Game.Tests
 {
 	// The menu's boxes (jobs M12 to M21), each reached from the main menu after the day's sign-in.
-	public class MenuBoxTests : SceneTest
+	public class MenuBoxTests : RunTest
 	{
 		public MenuBoxTests()
 		{
@@ -24,10 +24,18 @@ namespace Game.Tests
 			Boot();
 		}
 
-		// M12: with 4 heroes the hero-count achievement is claimable; each claim pays its own tier.
+		// M12: a run that collects 500 coins makes 金币达人 claimable; with 4 heroes the hero-count
+		// achievement is too; each claim pays its own tier.
 		[Fact]
 		public void OneTimeAchievementPaysEachTierAndMovesOn()
 		{
+			StartRun(guideDone: true);
+			for (int i = 0; i < 10; i++)
+			{
+				Host.Place("QianDai", 0, 5 + i);
+			}
+			Host.Wait(6);
+			Assert.Equal(1, Data.GetNewAchievementState()[0]);
 			Data.UpdateModelState(201);
 			Data.UpdateModelState(301);
 			Data.UpdateModelState(401);
@@ -89,7 +97,8 @@ namespace Game.Tests
 			return types.Select((t, i) => t == type ? AchievementData.Instance.GetAwardNum(id)[i] : 0).Sum();
 		}
 
-		// M14: an upgrade takes the level's price and raises the skill; short of coins, the coin gift opens.
+		// M14: an upgrade takes the level's price and raises the skill; short of coins, the coin gift
+		// opens. The next run's magnet lasts 10% longer than its 10 s.
 		[Fact]
 		public void SkillUpgradeTakesPriceAndRaisesLevel()
 		{
@@ -108,6 +117,14 @@ namespace Game.Tests
 			Assert.Equal(999, Coins);
 			Assert.Equal(101, Data.GetSkillState()[0]);
 			Assert.True(Shown<GiftBox>());
+
+			Restart();
+			StartRun(guideDone: true);
+			Host.Place("Magnet", 0, 10);
+			Host.Wait(11);
+			Assert.NotNull(Host.Find("MagnetCheck"));
+			Host.Wait(1);
+			Assert.Null(Host.Find("MagnetCheck"));
 		}
 
 		// M15: a code is cleaned, checked and refused (the check refuses every code): the notice shows for 0.8 s.

@@ -89,11 +89,17 @@ namespace Game.Tests
 			Assert.Equal(roads.Count, EngineHost.AllObjects.Count(go => go.activeInHierarchy && go.GetComponent<StraightRoad>() != null));
 		}
 
-		// R4: coins (times the multiplier), a coin bag, score and energy pickups raise the HUD
-		// counters with "+N" tips; a coin flies its collect effect; a jewel is hidden on a first run.
+		// R4: coins (times the multiplier and the hero's bonus), a coin bag, score and energy pickups
+		// raise the HUD counters with "+N" tips; a coin flies its collect effect; a jewel is hidden on
+		// a first run.
 		[Fact]
 		public void PickupsCountWithTipsAndMultiplier()
 		{
+			// The third hero's +10% (the first hero's 0% would collect 101 below).
+			PlayerData.Instance.UpdateModelState(301);
+			PlayerData.Instance.SetSelectedModel(301);
+			PlayerData.Instance.SaveData();
+			Boot();
 			StartRun(guideDone: true);
 			Host.Place("Coin", 0, 10);
 			Host.Wait(0.6f);
@@ -103,8 +109,8 @@ namespace Game.Tests
 			Host.Place("QianDai", 0, 15);
 			Host.Place("Jewel", 0, 15);
 			Host.Wait(1);
-			Assert.Equal("X2", Text("coinMultiText"));
-			Assert.Equal("101", Text("CoinCount"));
+			Assert.Equal("X2.2", Text("coinMultiText"));
+			Assert.Equal("111", Text("CoinCount"));
 			Assert.Equal("+50", Text("coinNumText"));
 			Assert.Equal(0, Run.CollectJewel);
 			Assert.False(Shown<CollectEffect>());
@@ -230,7 +236,7 @@ namespace Game.Tests
 		}
 
 		// R8: the level's coins light the mission stars; the third star wins: the score screen,
-		// the stars saved, the next level open.
+		// the stars saved, the next level open, and the three stars' rewards paid (M8's level box).
 		[Fact]
 		public void MissionStarsWinTheLevel()
 		{
@@ -246,6 +252,9 @@ namespace Game.Tests
 			Assert.True(Find<ScoreBox>().WinTitle.activeSelf);
 			Assert.Equal(3, PlayerData.Instance.GetLevelStarState(1));
 			Assert.Equal(2, PlayerData.Instance.GetCurrentChallengeLevel());
+			Assert.Equal(1000 + 150 + 150 + 300, PlayerData.Instance.GetItemNum(PlayerData.ItemType.Coin));
+			Assert.Equal(10 + 1, PlayerData.Instance.GetItemNum(PlayerData.ItemType.Jewel));
+			Assert.Equal(2 + 8, PlayerData.Instance.GetItemNum(PlayerData.ItemType.Fruit1));
 		}
 
 		// R9: the pause box shows the run's current distance, score, time and items and holds the

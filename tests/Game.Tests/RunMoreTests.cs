@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -116,20 +117,34 @@ namespace Game.Tests
 			StartRun();
 		}
 
-		// R14: the run's coins count for today's "coins in one run" achievement (slot 0 of the first
-		// day's set) when the score shows, and the progress is saved.
+		// R14: with today's set holding "coins in one run", "must-kill in one run" and "upgrade a
+		// hero", the run's coins and must-kill pickup count when the score shows, a hero upgrade from
+		// the pause box at once, and the progress is saved.
 		[Fact]
 		public void DailyAchievementCountedInRun()
 		{
+			// Signed in today, when this set was drawn.
+			BootWith(p =>
+			{
+				p.SetLastSignInDate(System.DateTime.Now.ToString());
+				p.SetSignInTimes(1);
+				p.SetMeiRiAchievementIds(new[] { 4, 10, 19 });
+			});
 			StartRun(guideDone: true);
 			Host.Place("QianDai", 0, 3);
+			Host.Place("MustKill", 0, 5);
 			Host.Wait(0.5f);
+			Host.Tap("PlayerUI", "PauseOnClick");
+			Host.Tap("PauseBox", "UpgradeOnClick");
+			Host.Tap("gameUpgradePart", "UpgradeOnClick");
+			Assert.Equal(1, PlayerData.Instance.GetMeiRiState(2));
+			Host.Back();
+			Host.Tap("PauseBox", "ResumeOnClick");
+			Host.Wait(11);
 			DieAndDeclineRevive();
 			Assert.True(Shown<ScoreBox>());
-			Assert.Equal(50, PlayerData.Instance.GetMeiRiState(0));
-			// The saves as a new process reads them (the menu would deal a new set: never signed in).
-			Host = new GameHost(SaveDir, true);
-			Assert.Equal(50, PlayerData.Instance.GetMeiRiState(0));
+			Boot();
+			Assert.Equal(new[] { 50f, 1, 1 }, new[] { 0, 1, 2 }.Select(PlayerData.Instance.GetMeiRiState));
 		}
 
 		// R15: an event pickup shows its banner, then speeds the run up and offers the event skill;
