@@ -44,6 +44,8 @@ public class AboutUsBox : UIBoxBase
             // Killing by id first stops repeated Show calls stacking tweens; false leaves the old
             // one uncompleted.
             DOTween.Kill("AboutUsTranMove", false);
+            // A hide slide still running would deactivate the box just shown.
+            DOTween.Kill("BoxTranMove", false);
             transform.DOScale(new Vector3(1.0f, 1.0f, 1.0f), playTime).SetEase(Ease.OutElastic).SetId("AboutUsTranMove");
         }
         else

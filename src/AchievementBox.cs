@@ -139,7 +139,8 @@ public class AchievementBox : UIBoxBase
 		transform.localPosition = hidePos;
 		gameObject.SetActive(true);
 
-		HOTween.Kill(transform);
+		// Kills a hide slide still running, so its HideCall does not close the box just shown.
+		transform.DOKill();
 		if (QualitySetting.IsHighQuality)
 		{
 			playTime = 0.5f;

@@ -53,6 +53,8 @@ public class AotemanZaohuan : UIBoxBase
 	{
 		AudioManger.Instance.PlaySound(AudioManger.SoundName.CashMachine,101,0f);
 		gameObject.SetActive(true);
+		// A hide slide still running would deactivate the box just shown.
+		DOTween.Kill(transform);
 		transform.localPosition=GlobalConst.TopHidePos;
 		if (QualitySetting.IsHighQuality)
 		{

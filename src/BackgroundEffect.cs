@@ -36,6 +36,11 @@ public class BackgroundEffect : MonoBehaviour
         TempleColorA = 1000;
         DOTween.To(() => TempleColorA, x => TempleColorA = x, 200, 8).SetLoops(-1, LoopType.Yoyo).SetEase(Ease.InOutBack).SetId("TempleLooming").OnUpdate(ColorUpdate);
     }
+    // The endless tween would otherwise outlive the scene and colour a destroyed sprite.
+    void OnDestroy()
+    {
+        DOTween.Kill("TempleLooming");
+    }
     void ColorUpdate()
     {
         TempleTran.GetComponent<tk2dSprite>().color = new Color(1, 1, 1, TempleColorA / 1000);

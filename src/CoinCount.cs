@@ -5,14 +5,23 @@ public class CoinCount : MonoBehaviour {
 
     /// <summary> 数值文本 </summary>
     private tk2dTextMesh CoinCountText;
+    private GameData gameData;
 
     // 绑定游戏数据变化的回调
     void OnEnable()
     {
-		// Handlers are added each time the object is enabled and never removed.
-		GameData.Instance.CollectCoinEvent += CoinCountChange;
-		GameData.Instance.CoinMultipleEvent += CoinMultiChange;
+		// Handlers are added each time the object is enabled and removed when it is disabled.
+		gameData = GameData.Instance;
+		gameData.CollectCoinEvent += CoinCountChange;
+		gameData.CoinMultipleEvent += CoinMultiChange;
         CoinCountText = GetComponent<tk2dTextMesh>();
+    }
+
+    // From the GameData they were added to, which a scene change may already have destroyed.
+    void OnDisable()
+    {
+		gameData.CollectCoinEvent -= CoinCountChange;
+		gameData.CoinMultipleEvent -= CoinMultiChange;
     }
 	
 	/// <summary>

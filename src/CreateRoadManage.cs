@@ -75,9 +75,9 @@ public class CreateRoadManage : MonoSingletonBase<CreateRoadManage>
             }
         }
 
-        // Length and count are reset after the three starting segments, so those are not counted
-        // in curRoadLength.
-        curRoadLength = 0;
+        // The length counts the starting segments, which RemoveRoad takes off again; the count is
+        // reset.
+        curRoadLength = RoadList.Count * RoadConst.RoadEachLength;
         roadNum = 0;
     }
 

@@ -243,9 +243,10 @@ public class DuplicateBoxManage:UIBoxBase
 		} else {
 			intRecoverCountDown = recoveInterval - (int)timeStrengthRecoverInterval;
 		}
-		// Started on every Show. Unity stops it when HideCall deactivates the object, so only one
-		// runs while the box is visible.
-		StartCoroutine (StrengthRecoverCountDown ());
+		// Restarted on every Show, also when a Show cuts a hide short, so only one runs while the
+		// box is visible; Unity stops it when HideCall deactivates the object.
+		StopCoroutine ("StrengthRecoverCountDown");
+		StartCoroutine ("StrengthRecoverCountDown");
 		#endregion
 	}
 

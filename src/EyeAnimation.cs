@@ -14,17 +14,17 @@ public class EyeAnimation : MonoBehaviour {
 	
 	void OnEnable()
 	{
-		StartCoroutine(PlayAnim());
+		StartCoroutine("PlayAnim");
 	}
 	
 	void OnDisable()
 	{
-		StopCoroutine(PlayAnim());
+		StopCoroutine("PlayAnim");
 	}
 	
 	/// <summary>
 	/// The eye stays hidden for firstTime, then shows frame "002" for secondTime and "003" for
-	/// threeTime, then hides again. Unity stops the loop when the object is deactivated.
+	/// threeTime, then hides again. OnDisable stops the loop, and Unity does when the object is deactivated.
 	/// </summary>
 	IEnumerator PlayAnim()
 	{

@@ -90,6 +90,8 @@ public class KeyConversionControl : UIBoxBase {
 		// Killing tweens on the text mesh stops a running fade-out from reaching HideCall and
 		// deactivating the hint just shown.
 		HOTween.Kill(DisableKeyHint.GetComponent<EasyFontTextMesh>());
+		// Nor may an earlier refusal's delayed fade-out hide this one early.
+		StopCoroutine("HideDisableKeyHintIE");
 		HOTween.To(DisableKeyHint.GetComponent<EasyFontTextMesh>(),
 			0.3f,
 			new TweenParms().Prop("FontColorTop", new Color(1f, 1f, 1f, 1f))
@@ -152,7 +154,7 @@ public class KeyConversionControl : UIBoxBase {
 			if (!CheckInputWordIsOK(tempStr[i])) {
 				ShowDisableKeyHint();
 				Award.gameObject.SetActive(false);
-				StartCoroutine(HideDisableKeyHintIE());
+				StartCoroutine("HideDisableKeyHintIE");
 				return;
 			}
 		}
@@ -169,7 +171,7 @@ public class KeyConversionControl : UIBoxBase {
 		if (!isValidCode || hasUsedCode) {
 			ShowDisableKeyHint();
 			Award.gameObject.SetActive(false);
-			StartCoroutine(HideDisableKeyHintIE());
+			StartCoroutine("HideDisableKeyHintIE");
 		}
 		//兑换协议正确，未领取过兑换码，发送奖励
 		else {

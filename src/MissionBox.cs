@@ -55,6 +55,8 @@ public class MissionBox : UIBoxBase {
 		// Starts off-screen above so the bounce slides it in.
 		transform.localPosition = new Vector3(0f, HidePosY, 0f);
 		base.gameObject.SetActive(true);
+		// An earlier show's wait would otherwise slide this one out before its time.
+		StopCoroutine("ShowMissionEffect");
 		StartCoroutine( "ShowMissionEffect");
 	}
 

@@ -263,7 +263,8 @@ public class MissionState : MonoBehaviour {
 		
 		yield return new WaitForSeconds(1.3f);
 		HOTween.To(FinishMission.transform,0.3f,new TweenParms().Prop("localScale",Vector3.zero));
-		// Deactivates at once, so the shrink tween started just before does not play visibly.
+		// Deactivates once the shrink has played.
+		yield return new WaitForSeconds(0.3f);
 		FinishMission.gameObject.SetActive(false);
 	}
 
@@ -310,12 +311,13 @@ public class MissionState : MonoBehaviour {
 	/// <param name="state">State.</param>
 	void ChangePlayerState(PlayerState state)
 	{
-		// Only a change to Off wins; any other state change still unsubscribes, and no win
-		// follows.
+		// Only a change to Off wins; any other state change (PreFly to Fly) keeps waiting.
 		switch(state){
 		case PlayerState.Off:
 			Win();
 			break;
+		default:
+			return;
 		}
 		
 		GameData.Instance.PlayerStateChangeEvent-=ChangePlayerState;

@@ -511,7 +511,7 @@ public class PlayerData : SingletonBase<PlayerData>
 
 	#region 签到
 	/// <summary>
-	/// DateTime.ToString() of the last sign-in; empty before the first.
+	/// DateTime.ToString(CultureInfo.InvariantCulture) of the last sign-in; empty before the first.
 	/// </summary>
 	public string GetLastSignInDate()
 	{

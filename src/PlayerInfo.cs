@@ -14,15 +14,25 @@ public class PlayerInfo : MonoBehaviour
 	private float countValue;				// 更新时倒计时值
 	private float countSumValue;			// 更新时总倒计时值
 	private bool  isEnergyCountDown;
+	private GameData gameData;				// 监听的游戏数据
 
 	void OnEnable()
 	{
 		Instance = this;
 		
 		// 事件监听
-		GameData.Instance.PlayerHPEvent += PlayerHPCountChange;
-		GameData.Instance.PlayerEnergyEvent += PlayerEnergyChange;
+		gameData = GameData.Instance;
+		gameData.PlayerHPEvent += PlayerHPCountChange;
+		gameData.PlayerEnergyEvent += PlayerEnergyChange;
 		playerIcon.SetSprite(ModelData.Instance.GetPlayerIcon(PlayerData.Instance.GetSelectedModel()));
+	}
+
+	// Removed from the GameData they were added to, which a scene change may already have destroyed.
+	void OnDisable()
+	{
+		gameData.PlayerHPEvent -= PlayerHPCountChange;
+		gameData.PlayerEnergyEvent -= PlayerEnergyChange;
+		gameData.PlayerStateChangeEvent -= ChangePlayerState;
 	}
 
 	#region 玩家数值改变
@@ -80,10 +90,10 @@ public class PlayerInfo : MonoBehaviour
                 StartCountDownEnergy();
                 break;
             default:
-                break;
+                return;
         }
-        // One-shot listener: it unsubscribes after the first state change, even if that state is
-        // not Normal, so a later Normal state will not fire the attack.
+        // One-shot listener: it waits through other states (PreFly to Fly) and unsubscribes once
+        // the runner is back to Normal.
         GameData.Instance.PlayerStateChangeEvent -= ChangePlayerState;
     }
 
@@ -95,7 +105,8 @@ public class PlayerInfo : MonoBehaviour
 	    }
 	    else
 	    {
-	        // 状态改变时开始计时
+	        // 状态改变时开始计时 (once, however often the bar fills meanwhile)
+	        GameData.Instance.PlayerStateChangeEvent -= ChangePlayerState;
 	        GameData.Instance.PlayerStateChangeEvent += ChangePlayerState;
 	    }
     }

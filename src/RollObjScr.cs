@@ -15,6 +15,11 @@ public class RollObjScr : ObstacleBase
 
     public override void PlayItemAnimation()
     {
+        // One move loop at a time, however often the animation is played.
+        if (moveRoutine != null)
+        {
+            StopCoroutine(moveRoutine);
+        }
         moveRoutine = StartCoroutine(Move());
     }
 
@@ -46,7 +51,7 @@ public class RollObjScr : ObstacleBase
 
     void Update()
     {
-        // Pressing A starts a new move loop each time it is pressed.
+        // Pressing A restarts the move loop each time it is pressed.
         if (Input.GetKeyDown(KeyCode.A))
         {
             PlayItemAnimation();

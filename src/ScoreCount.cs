@@ -4,11 +4,19 @@ public class ScoreCount : MonoBehaviour
 {
 	tk2dTextMesh creditsCountText;
 	public GameObject MaxScoreIcon;
+	GameData gameData;
 
 	void OnEnable ()
 	{
-		MonoSingletonBase<GameData>.Instance.ScoreCountEvent+=ScoreCountChange;
+		gameData=MonoSingletonBase<GameData>.Instance;
+		gameData.ScoreCountEvent+=ScoreCountChange;
 		creditsCountText=GetComponent<tk2dTextMesh>();
+	}
+
+	// From the GameData it was added to, which a scene change may already have destroyed.
+	void OnDisable ()
+	{
+		gameData.ScoreCountEvent-=ScoreCountChange;
 	}
 	
 	void ScoreCountChange(float scoreNum)

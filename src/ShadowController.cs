@@ -5,11 +5,19 @@ public class ShadowController : MonoBehaviour {
 
 	private bool isActiveChange = false;
 	private float changeDelta;
+	private GameData gameData;
 
 	// 绑定玩家状态回调
 	void OnEnable()
 	{
-        GameData.Instance.PlayerStateChangeEvent += PlayerStateChange;
+        gameData = GameData.Instance;
+        gameData.PlayerStateChangeEvent += PlayerStateChange;
+	}
+
+	// 解除绑定 (from the GameData it was bound to, which a scene change may already have destroyed)
+	void OnDisable()
+	{
+        gameData.PlayerStateChangeEvent -= PlayerStateChange;
 	}
 
 	// 玩家状态切换回调

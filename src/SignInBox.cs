@@ -38,7 +38,8 @@ public class SignInBox : UIBoxBase {
         }
         else//否则，用户不是第一次打开游戏
         {
-            DeltaDay = (float)(nowTime - System.DateTime.Parse(lastDate)).TotalDays;
+            // Whole calendar days since the last sign-in, saved in the invariant culture.
+            DeltaDay = (float)(nowTime.Date - System.DateTime.Parse(lastDate, System.Globalization.CultureInfo.InvariantCulture).Date).TotalDays;
 
             //当天签到
             if (DeltaDay < 1)
@@ -158,7 +159,7 @@ public class SignInBox : UIBoxBase {
             return;
 
         #region 日期判断
-        if (DeltaDay > 1 && DeltaDay < 2)//签到时间差为1天时,计数加1
+        if (DeltaDay >= 1 && DeltaDay < 2)//签到时间差为1天时,计数加1
         {
             SignInCount++;
         }
@@ -171,7 +172,7 @@ public class SignInBox : UIBoxBase {
         SignInRewardBox.Instance.InitData(SignInCount);
         UIController.Instance.Show(UIBoxType.SignInRewardBox);
         SingletonBase<PlayerData>.Instance.SetSignInTimes(SignInCount);
-        SingletonBase<PlayerData>.Instance.SetLastSignInDate(nowTime.ToString());
+        SingletonBase<PlayerData>.Instance.SetLastSignInDate(nowTime.ToString(System.Globalization.CultureInfo.InvariantCulture));
         GlobalConst.IsSignIn = true;
         MonoSingletonBase<AchievementCheckManage>.Instance.CreatRandomMeiRiAchieve(false);
         // The new daily set replaces the ids the checks count for and the rows shown.

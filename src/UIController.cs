@@ -78,15 +78,17 @@ public class UIController : MonoBehaviour {
     public UIBoxType curBoxType;
 
     SpawnPool boxPrefabPool;
+    PublicSceneObject publicSceneObject;
 
     void Awake() {
         Instance = this;
     }
 
     void Start() {
-        // Subscribed and never removed here, so each time this object is created in a scene
-        // another handler is added to the shared back-key event.
-        MonoSingletonBase<PublicSceneObject>.Instance.AndroidBackKeyEvent += AndroidBackOnClick;
+        // Subscribed here and removed in OnDestroy, so a later load of this scene leaves no old
+        // handler on the shared back-key event.
+        publicSceneObject = MonoSingletonBase<PublicSceneObject>.Instance;
+        publicSceneObject.AndroidBackKeyEvent += AndroidBackOnClick;
 
         EventLayerController.Instance.Init();
 
@@ -106,6 +108,11 @@ public class UIController : MonoBehaviour {
         boxPrefabPool = PoolManager.Pools["BoxPrefabPool"];
 
         StartCoroutine("UIBoxInit");
+    }
+
+    void OnDestroy() {
+        // From the object it was added to, which the scene change may already have destroyed.
+        publicSceneObject.AndroidBackKeyEvent -= AndroidBackOnClick;
     }
 
     /// <summary>

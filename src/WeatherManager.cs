@@ -47,6 +47,7 @@ public class WeatherManager : MonoBehaviour
     {
         guangQuanParticle.Stop();
         rainParticle.Stop();
+        snowParticle.Stop();
         nightParticle.Stop();
     }
 
@@ -79,7 +80,7 @@ public class WeatherManager : MonoBehaviour
                 rainParticle.Play();
                 break;
             case WeatherType.DaySnow:
-                // Snow starts no particle here.
+                snowParticle.Play();
                 break;
             case WeatherType.Night:
                 nightParticle.Play();

@@ -98,7 +98,7 @@ namespace Game.Tests
 		}
 
 		// M14: an upgrade takes the level's price and raises the skill; short of coins, the coin gift
-		// opens. The next run's magnet lasts 10% longer than its 10 s.
+		// opens. The next run's magnet lasts 10% longer than its 10 s. The tenth level counts a full skill.
 		[Fact]
 		public void SkillUpgradeTakesPriceAndRaisesLevel()
 		{
@@ -125,6 +125,18 @@ namespace Game.Tests
 			Assert.NotNull(Host.Find("MagnetCheck"));
 			Host.Wait(1);
 			Assert.Null(Host.Find("MagnetCheck"));
+
+			// Full level is 10: the ninth level is not counted as a full skill, the tenth is.
+			Data.SetItemNum(PlayerData.ItemType.Coin, 100000);
+			Data.SetSkillState(1, 108);
+			Restart();
+			Host.Tap("MainInterface", "StartGameOnClick");
+			Host.Tap("ModelBox", "SkillBtnOnClick");
+			Host.Tap("SkillItem0", "UpgradeBtBtOnClick");
+			Assert.Equal(0, Data.GetSkillManJiCount());
+			Host.Tap("SkillItem0", "UpgradeBtBtOnClick");
+			Assert.Equal(110, Data.GetSkillState()[0]);
+			Assert.Equal(1, Data.GetSkillManJiCount());
 		}
 
 		// M15: a code is cleaned, checked and refused (the check refuses every code): the notice shows

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using PayBuild;
 using UnityEngine;
@@ -29,6 +30,20 @@ namespace Game.Tests
 		[Fact]
 		public void SignInGivesTheDaysRewardOncePerDay()
 		{
+			CultureInfo culture = CultureInfo.CurrentCulture;
+			CultureInfo.CurrentCulture = new CultureInfo("en-US");
+			try
+			{
+				SignInOncePerDay();
+			}
+			finally
+			{
+				CultureInfo.CurrentCulture = culture;
+			}
+		}
+
+		void SignInOncePerDay()
+		{
 			Host.Tap("SignInBox", "SignInOnClick");
 			// A second tap the same day is refused: one reward shown.
 			Host.Tap("SignInBox", "SignInOnClick");
@@ -40,15 +55,26 @@ namespace Game.Tests
 			Assert.False(Shown<SignInRewardBox>());
 			Assert.Equal(1500, Data.GetItemNum(Item.Coin));
 			Assert.Equal(1, Data.GetSignInTimes());
-			Assert.Equal(DateTime.Today, DateTime.Parse(Data.GetLastSignInDate()).Date);
+			Assert.Equal(DateTime.Today, DateTime.Parse(Data.GetLastSignInDate(), CultureInfo.InvariantCulture).Date);
 
-			// Closed (by way of the background, which saves) and started again the same day: no second sign-in.
+			// Closed (by way of the background, which saves) and started again the same day, in
+			// another language: no second sign-in.
 			Host.Quit();
+			CultureInfo.CurrentCulture = new CultureInfo("de-DE");
 			Boot();
 			Assert.True(Shown<MainInterfaceControl>());
 			Assert.False(Shown<SignInBox>());
 			Assert.Equal(1500, PlayerData.Instance.GetItemNum(Item.Coin));
 			Assert.Empty(EngineHost.Errors);
+
+			// Signed in late yesterday, under 24 hours ago: today is the next day of the row.
+			PlayerData.Instance.SetLastSignInDate(DateTime.Today.AddMinutes(-1).ToString(CultureInfo.InvariantCulture));
+			PlayerData.Instance.SaveData();
+			Boot();
+			Assert.True(Shown<SignInBox>());
+			Host.Tap("SignInBox", "SignInOnClick");
+			Assert.True(Shown<SignInRewardBox>());
+			Assert.Equal(2, PlayerData.Instance.GetSignInTimes());
 		}
 
 		// M3

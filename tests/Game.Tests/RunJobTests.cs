@@ -127,7 +127,7 @@ namespace Game.Tests
 
 		// R5: magnet, double coins, speed-up and must-kill run at once, flight after; each ends
 		// after its time or distance; a spring launches; a full energy bar fires the must-kill;
-		// the transformation gates enlarge and restore.
+		// the transformation gates enlarge and restore, and a bar filled meanwhile fires after.
 		[Fact]
 		public void PowerUpsStartLastAndEnd()
 		{
@@ -179,9 +179,18 @@ namespace Game.Tests
 			Host.Place("QuickChang", 0, 10);
 			Host.Wait(1);
 			Assert.Equal(PlayerState.Enlarge, Run.CurPlayerState);
+			// A bar filled (and overfilled) while enlarged fires the must-kill once, on the way back.
+			int mustKills = Run.MustKillCount;
+			for (int i = 0; i <= GameData.MaxEnergyNum; i++)
+			{
+				Host.Place("NewAddEnergyItem", 0, 10 + i);
+			}
+			Host.Wait(1);
+			Assert.Equal(mustKills, Run.MustKillCount);
 			Host.Place("QuickChangLeave", 0, 10);
 			Host.Wait(1);
 			Assert.Equal(PlayerState.Null, Run.CurPlayerState);
+			Assert.Equal(mustKills + 1, Run.MustKillCount);
 		}
 
 		// R6: an obstacle (the last one a knife) costs a heart, a picked-up shield takes the next hit,
@@ -263,6 +272,23 @@ namespace Game.Tests
 			Assert.Equal(1000 + 150 + 150 + 300, PlayerData.Instance.GetItemNum(PlayerData.ItemType.Coin));
 			Assert.Equal(10 + 1, PlayerData.Instance.GetItemNum(PlayerData.ItemType.Jewel));
 			Assert.Equal(2 + 8, PlayerData.Instance.GetItemNum(PlayerData.ItemType.Fruit1));
+		}
+
+		// R8: a third star reached while the runner takes off waits out the whole flight, then wins.
+		[Fact]
+		public void MissionWinWaitsOutTheFlight()
+		{
+			StartRun(guideDone: true);
+			Host.Place("QianDai", 0, 10);
+			Host.Place("QianDai", 0, 15);
+			Host.Place("QianDai", 0, 20);
+			Host.Place("Aircraft", 0, 25);
+			Host.Wait(2);
+			Assert.Equal(PlayerState.Fly, Run.CurPlayerState);
+			Assert.False(Run.isWin);
+			Host.Wait(12);
+			Assert.True(Run.isWin);
+			Assert.True(Shown<ScoreBox>());
 		}
 
 		// R9: the pause box shows the run's current distance, score, time and items and holds the

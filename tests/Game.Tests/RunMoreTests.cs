@@ -165,7 +165,7 @@ namespace Game.Tests
 		}
 
 		// R15: an event pickup shows its banner, then speeds the run up and offers the event skill;
-		// the leave pickup restores the speed. The weather turns to rain after 30 s.
+		// the leave pickup restores the speed. The weather turns to rain after 30 s, to snow 25 s later.
 		[Fact]
 		public void SpecialEventAndWeather()
 		{
@@ -185,6 +185,9 @@ namespace Game.Tests
 			Assert.False(WeatherManager.Instance.rainParticle.isPlaying);
 			Host.Wait(30);
 			Assert.True(WeatherManager.Instance.rainParticle.isPlaying);
+			Host.Wait(25);
+			Assert.False(WeatherManager.Instance.rainParticle.isPlaying);
+			Assert.True(WeatherManager.Instance.snowParticle.isPlaying);
 		}
 
 		// R16: the gift pickup opens GamePayBox; unpaid, nothing is granted; closing it, the run goes on.
