@@ -11,7 +11,7 @@ public class AboutUsBox : UIBoxBase
     /// <summary>
     /// Slides in from x 1000 and out to x -1000.
     /// </summary>
-    private Vector3 hidePos = new Vector3(1000, 0, 0);
+    private Vector3 hidePos = GlobalConst.RightHidePos;
     public static AboutUsBox Instance = null;//全局访问
 
 

@@ -21,7 +21,7 @@ public class AchievementBox : UIBoxBase
 	private float ItemHeight = 185f;
 
 	private float playTime = 0.4f;
-	private Vector3 hidePos = new Vector3(0f, 1000f, 0f);
+	private Vector3 hidePos = GlobalConst.TopHidePos;
 
 
 	/// <summary>

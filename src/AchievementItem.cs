@@ -75,9 +75,9 @@ public class AchievementItem : MonoBehaviour
 	{
 		switch (type)
 		{
-		case 1:
+		case (int)PlayerData.ItemType.Coin:
 			return "coin_icon";
-		case 2:
+		case (int)PlayerData.ItemType.Jewel:
 			return "jewel_icon";
 		default:
 			return string.Empty;

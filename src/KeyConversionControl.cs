@@ -18,7 +18,7 @@ public class KeyConversionControl : UIBoxBase {
 	//动画播放的时间
 	private float playTime = 0.4f;
 	//隐藏的位置
-	private Vector3 hidePos = new Vector3(0f, 1000f, 0f);
+	private Vector3 hidePos = GlobalConst.TopHidePos;
 	//初始化输入对象
 	void OnEnable() {
 		if (KeyConversion == null) {

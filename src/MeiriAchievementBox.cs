@@ -21,7 +21,7 @@ public class MeiriAchievementBox : UIBoxBase
 	public static System.Action afterCloseCallBack;
 
 	private float playTime = 0.4f;
-	private Vector3 hidePos = new Vector3(0f, 1000f, 0f);
+	private Vector3 hidePos = GlobalConst.TopHidePos;
 
 	private List<Transform> ItemTranList = new List<Transform>();
 

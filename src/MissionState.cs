@@ -63,7 +63,7 @@ public class MissionState : MonoBehaviour {
 		}
 		// Mission id 11 counts down; the player begins holding all three stars and loses them as
 		// the value rises.
-		if(LevelData.Instance.GetMissionId(SingletonBase<PlayerData>.Instance.GetSelectedLevel())==11)
+		if(LevelData.Instance.GetMissionId(SingletonBase<PlayerData>.Instance.GetSelectedLevel())==(int)MissionCheckManager.CheckType.LimitTime)
 		{
 			isTimeLimitMission=true;
 			missionAlreadyGet=3;

@@ -51,11 +51,11 @@ public class NewAchievementItem : MonoBehaviour
 		// GetBtn.
 		for(int i=0;i<curAwardType.Length;i++)
 		{
-			if(curAwardType[i]==1)
+			if(curAwardType[i]==(int)PlayerData.ItemType.Coin)
 			{
 				Coin.text=curAwardNum[i].ToString();
 			}
-			else if(curAwardType[i]==2)
+			else if(curAwardType[i]==(int)PlayerData.ItemType.Jewel)
 			{
 				Jewel.text=curAwardNum[i].ToString();
 			}
@@ -174,11 +174,11 @@ public class NewAchievementItem : MonoBehaviour
 			// recount it from player data. Non-cumulative ones restart at 0.
 			if(isCumulative)
 			{
-				if(NewAchievementData.Instance.GetCheckType(Id)==6)
+				if(NewAchievementData.Instance.GetCheckType(Id)==(int)NewAchievementType.Toal_PlayerCount)
 				{
 					SingletonBase<PlayerData>.Instance.SetNewAchievementCurrentNum(Index, SingletonBase<PlayerData>.Instance.GetModelState().Length);			
 				}
-				else if(NewAchievementData.Instance.GetCheckType(Id)==10)
+				else if(NewAchievementData.Instance.GetCheckType(Id)==(int)NewAchievementType.Have_FullSkill)
 				{					
 					Debug.Log(SingletonBase<PlayerData>.Instance.GetSkillManJiCount());
 					SingletonBase<PlayerData>.Instance.SetNewAchievementCurrentNum(Index, SingletonBase<PlayerData>.Instance.GetSkillManJiCount());	

@@ -17,7 +17,7 @@ public class UnlockWujin : MonoBehaviour
 	{
 		UnlockWujinBoxIsHide = false;
 		// The popup starts 1000 units above centre and eases down in 0.3 s.
-		transform.localPosition = new Vector3(0,1000,0);
+		transform.localPosition = GlobalConst.TopHidePos;
 		gameObject.SetActive(true);
 		HOTween.To(transform,0.3f,new TweenParms().Prop("localPosition",Vector3.zero).Ease(EaseType.EaseOutBack));
 	}
@@ -26,7 +26,7 @@ public class UnlockWujin : MonoBehaviour
 	{
 		// Killing the tween first stops an unfinished show slide from fighting the hide.
 		HOTween.Kill(transform);
-		HOTween.To(transform,0.3f,new TweenParms().Prop("localPosition",new Vector3(0,1000,0)).Ease(EaseType.EaseOutBack).OnComplete(new Holoville.HOTween.Core.TweenDelegate.TweenCallback(HideCall)));
+		HOTween.To(transform,0.3f,new TweenParms().Prop("localPosition",GlobalConst.TopHidePos).Ease(EaseType.EaseOutBack).OnComplete(new Holoville.HOTween.Core.TweenDelegate.TweenCallback(HideCall)));
 	}
 
 	void HideCall()
