@@ -183,7 +183,7 @@ public class AchievementCheckManage : MonoSingletonBase<AchievementCheckManage>
     /// </summary>
     public void UpdateMeiriState(int id, int index, float num)
     {
-        float target = (float)AchievementData.Instance.GetTargetNum(id);
+        float target = AchievementData.Instance.GetTargetNum(id);
         float tmp = SingletonBase<PlayerData>.Instance.GetMeiRiState(index);
         if (tmp < target)         
             {
@@ -248,16 +248,7 @@ public class AchievementCheckManage : MonoSingletonBase<AchievementCheckManage>
 		list4.Add(list3);
 		int[] array = new int[3];
 		float[] array2 = new float[5];
-		int[] array3 = new int[]
-		{
-			1000,
-			1500,
-			2000,
-			2500,
-			3000
-		};
 		int index = 0;
-		int chuixueNum = 0;
 		if (isFirst)
 		{
 			// The first-run set is fixed.

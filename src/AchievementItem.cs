@@ -86,7 +86,6 @@ public class AchievementItem : MonoBehaviour
 
 	public void GetBtn()
 	{
-		string rewardStr= string.Empty;
 		// This early return stops AllReceiveBtn from paying out again for rows that are claimed or
 		// unfinished.
 		if(!colliderObj.GetComponent<Collider>().enabled)
@@ -97,7 +96,6 @@ public class AchievementItem : MonoBehaviour
 		for (int i = 0; i < curAwardType.Length; i++)
 		{
 			PlayerData.Instance.AddItemNum((PlayerData.ItemType)curAwardType[i], curAwardNum[i]);
-			rewardStr+=((PlayerData.ItemType)curAwardType[i]).ToString()+"_"+curAwardNum[i];
 		}
 
 		colliderObj.GetComponent<Collider>().enabled = false;

@@ -85,8 +85,7 @@ public class CollectEffect : MonoBehaviour {
 		// regardless of frame rate.
 		for(int i=1;i<=50;i++)
 		{
-			Vector3 vec = myBezier.GetPointAtTime(i*0.02f);
-			transform.position = vec;
+			transform.position = myBezier.GetPointAtTime(i*0.02f);
 			yield return 0;
 		}
 		CollectEffectManager.Instance.Recycle(transform);

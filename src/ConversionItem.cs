@@ -65,8 +65,6 @@ public class ConversionItem : MonoBehaviour
 
         MaterialIcon.SetSprite(ConversionCenterData.Instance.GetMaterialIcon(conversionItemId));
 
-        int curMaterialCount = SingletonBase<PlayerData>.Instance.GetItemNum(itemType);
-
     }
 
     private void SetMaterialCount()
@@ -79,8 +77,7 @@ public class ConversionItem : MonoBehaviour
 
     private void SetDescription()
     {
-        string des = ConversionCenterData.Instance.GetTargetName(conversionItemId);
-        targetDescription.text = des;
+        targetDescription.text = ConversionCenterData.Instance.GetTargetName(conversionItemId);
     }
 
     public void ConvertBtOnClick()

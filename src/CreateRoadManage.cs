@@ -166,7 +166,6 @@ public class CreateRoadManage : MonoSingletonBase<CreateRoadManage>
         // Height is applied after Init so that only this segment is raised; NextRoadPos is not
         // changed by it.
         RoadTran.localPosition = new Vector3(pos.x, pos.y + height, pos.z);
-        pos = RoadTran.localPosition;
 
 		// 新增创建的路面到路面列表
         RoadList.Add(RoadTran);

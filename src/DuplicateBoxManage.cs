@@ -261,7 +261,7 @@ public class DuplicateBoxManage:UIBoxBase
 	/// Integer division drops the fractional second.
 	/// </summary>
 	long SystemTicksToSecond(long tick){
-		return (long)tick / 10000000;
+		return tick / 10000000;
 	}
 
 	/// <summary>

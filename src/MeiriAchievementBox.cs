@@ -116,7 +116,6 @@ public class MeiriAchievementBox : UIBoxBase
 		int[] meiriAlreadyGet = PlayerData.Instance.GetMeiRiAlreadyGet();
 		if (meiriAchievementIds != null)
 		{
-			bool buqiuhaoActive = true;
 			for (int i = 0; i < meiriAchievementIds.Length; i++)
 			{
 				bool flag = false;
@@ -142,10 +141,6 @@ public class MeiriAchievementBox : UIBoxBase
 				if (num >= num2)
 				{
 					totalAchieveCount++;
-				}
-				else
-				{
-					buqiuhaoActive = false;
 				}
 			}
 		}
