@@ -99,10 +99,10 @@ public class AchievementBox : UIBoxBase
 			//把可领取的 置为最上
 			if (curState[i] == 1)
 			{
-				Vector3 mtheZeroPos = ItemList[i].localPosition;
+				Vector3 movedItemPos = ItemList[i].localPosition;
 				for (int j = 0; j < ItemList.Count; j++)
 				{
-					if (ItemList[j].localPosition.y > mtheZeroPos.y)
+					if (ItemList[j].localPosition.y > movedItemPos.y)
 					{
 						ItemList[j].localPosition -= Vector3.up*ItemHeight;
 					}
@@ -112,10 +112,10 @@ public class AchievementBox : UIBoxBase
 			//已领取过的 重到最上变为重到最下
 			else if(0!=alreadyGetId[i])
 			{
-				Vector3 mtheZeroPos = ItemList[i].localPosition;
+				Vector3 movedItemPos = ItemList[i].localPosition;
 				for (int j = 0; j < ItemList.Count; j++)
 				{
-					if (ItemList[j].localPosition.y < mtheZeroPos.y)
+					if (ItemList[j].localPosition.y < movedItemPos.y)
 					{
 						ItemList[j].localPosition += Vector3.up * ItemHeight;
 					}

@@ -184,8 +184,8 @@ public class AchievementCheckManage : MonoSingletonBase<AchievementCheckManage>
     public void UpdateMeiriState(int id, int index, float num)
     {
         float target = AchievementData.Instance.GetTargetNum(id);
-        float tmp = SingletonBase<PlayerData>.Instance.GetMeiRiState(index);
-        if (tmp < target)         
+        float storedProgress = SingletonBase<PlayerData>.Instance.GetMeiRiState(index);
+        if (storedProgress < target)         
             {
              if (num >= target)
              {
@@ -205,7 +205,7 @@ public class AchievementCheckManage : MonoSingletonBase<AchievementCheckManage>
   /// </summary>
   public void CreatRandomMeiRiAchieve(bool isFirst = false)
 	{
-		List<int> list = new List<int>
+		List<int> firstPool = new List<int>
 		{
 			
 			1,
@@ -216,7 +216,7 @@ public class AchievementCheckManage : MonoSingletonBase<AchievementCheckManage>
 			16,
 			19,
 			22
-		}, list2 = new List<int>
+		}, secondPool = new List<int>
 		{
 			
 			2,
@@ -227,7 +227,7 @@ public class AchievementCheckManage : MonoSingletonBase<AchievementCheckManage>
 			17,
 			20,
 			23
-		}, list3 = new List<int>
+		}, thirdPool = new List<int>
 		{
 			
 			3,
@@ -242,38 +242,38 @@ public class AchievementCheckManage : MonoSingletonBase<AchievementCheckManage>
 			26,
 			27
 		};
-		List<List<int>> list4 = new List<List<int>>();
-		list4.Add(list);
-		list4.Add(list2);
-		list4.Add(list3);
-		int[] array = new int[3];
-		float[] array2 = new float[5];
+		List<List<int>> pools = new List<List<int>>();
+		pools.Add(firstPool);
+		pools.Add(secondPool);
+		pools.Add(thirdPool);
+		int[] pickedIds = new int[3];
+		float[] clearedStates = new float[5];
 		int index = 0;
 		if (isFirst)
 		{
 			// The first-run set is fixed.
-			array[0] = 4;
-			array[1] = 23;
-			array[2] = 27;
+			pickedIds[0] = 4;
+			pickedIds[1] = 23;
+			pickedIds[2] = 27;
 		}
 		else
 		{
 			for (int i = 0; i < 3; i++)
 			{
-				index = UnityEngine.Random.Range(0, list4[i].Count);
+				index = UnityEngine.Random.Range(0, pools[i].Count);
 				// Removing the picked index from the later pools keeps them aligned for their
 				// shared positions and prevents reusing that position. The third pool's extra ids
 				// 25 to 27 are never removed.
 				for (int j = 1; j + i < 3; j++)
 				{
-					list4[i + j].RemoveAt(index);
+					pools[i + j].RemoveAt(index);
 				}
-				array[i] = list4[i][index];
+				pickedIds[i] = pools[i][index];
 			}
 		}
-		SingletonBase<PlayerData>.Instance.SetMeiRiAchievementIds(array);
+		SingletonBase<PlayerData>.Instance.SetMeiRiAchievementIds(pickedIds);
            // Five zeroed slots reset all daily progress.
-           SingletonBase<PlayerData>.Instance.SetMeiRiState(array2);
+           SingletonBase<PlayerData>.Instance.SetMeiRiState(clearedStates);
         // Clears the claimed list. InitPlayerData treats null as empty.
         SingletonBase<PlayerData>.Instance.SetMeiRiAlreadyGet(null);
 

@@ -36,8 +36,8 @@ public class ActivityBox : UIBoxBase {
 	
 	float CalculateTextLength(string text, float fontSize, float lineSpace)
 	{
-		string[] arr = text.Split('\n');
-		return arr.Length * fontSize * lineSpace;
+		string[] lines = text.Split('\n');
+		return lines.Length * fontSize * lineSpace;
 	}
 	public override void Hide()
 	{

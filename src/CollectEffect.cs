@@ -10,8 +10,8 @@ public class CollectEffect : MonoBehaviour {
 	public Bezier myBezier;
 	Vector3 velocity = Vector3.zero;		
 	float moveTime = 0.8f;
-	float value1;
-	float value2;
+	float controlX;
+	float controlY;
 	
 	public void AnimEffectBezier(){
 		StartCoroutine(BezierEffect());
@@ -72,12 +72,12 @@ public class CollectEffect : MonoBehaviour {
 			
 		// Both middle control points are the same, so the curve bends once toward a random x in
 		// [-80, 80) at y = -20.
-		value1 = Random.Range(-80,80);
-		value2 = -20f;
+		controlX = Random.Range(-80,80);
+		controlY = -20f;
 		myBezier = new Bezier(
 			startPos,//原点
-			new Vector3(value1,value2,0),
-			new Vector3(value1,value2,0),
+			new Vector3(controlX,controlY,0),
+			new Vector3(controlX,controlY,0),
 			endPos//终点
 			);
 		

@@ -16,10 +16,10 @@ public class ConversionCenterControl : UIBoxBase {
 		get 
 		{
 			totalConverNum=0;
-			for(int i1=1;i1<=ConversionCount;i1++)
+			for(int id=1;id<=ConversionCount;id++)
 			{
-				PlayerData.ItemType type= ConversionCenterData.Instance.GetItemType(i1);
-				totalConverNum += SingletonBase<PlayerData>.Instance.GetItemNum(type) / ConversionCenterData.Instance.GetMaterialCount(i1);		
+				PlayerData.ItemType type= ConversionCenterData.Instance.GetItemType(id);
+				totalConverNum += SingletonBase<PlayerData>.Instance.GetItemNum(type) / ConversionCenterData.Instance.GetMaterialCount(id);		
 			}
 			return totalConverNum;
 		}
@@ -67,22 +67,22 @@ public class ConversionCenterControl : UIBoxBase {
 	}
 	void InitData()
 	{
-		for (int i1 = 1; i1 <= ConversionCount; i1++)
+		for (int id = 1; id <= ConversionCount; id++)
 		{
-			ConversionItem item = (ItemContainer.FindChild("ConversionItem"+i1)).GetComponent<ConversionItem>();
-			item.InitItem(i1);
+			ConversionItem item = (ItemContainer.FindChild("ConversionItem"+id)).GetComponent<ConversionItem>();
+			item.InitItem(id);
 		}
 	}
 
 	void InitConversionCenter() {
-		PathologicalGames.SpawnPool p=PathologicalGames.PoolManager.Pools["ItemPrefabPool"];
+		PathologicalGames.SpawnPool pool=PathologicalGames.PoolManager.Pools["ItemPrefabPool"];
 		// Four pooled items are spawned at y 140, 20, -100 and -220, 120 apart. InitData expects
 		// one item per data row.
-		for (int i1 = 1; i1 <= 4; i1++) {
-			Transform trans=p.Spawn("ConversionItem");
-			trans.name="ConversionItem"+i1;
+		for (int i = 1; i <= 4; i++) {
+			Transform trans=pool.Spawn("ConversionItem");
+			trans.name="ConversionItem"+i;
 			trans.parent=ItemContainer;
-			trans.localPosition=new Vector3(0,140-120*(i1-1),0);
+			trans.localPosition=new Vector3(0,140-120*(i-1),0);
 		}
 	}
 
@@ -95,9 +95,9 @@ public class ConversionCenterControl : UIBoxBase {
 	void AllConversionBtOnClick()
 	{
 		AudioManger.Instance.PlaySound(AudioManger.SoundName.ButtonClick, 101, 0f);
-		for (int i1 = 1; i1 <= ConversionCount; i1++)
+		for (int id = 1; id <= ConversionCount; id++)
 		{
-			ConversionItem item = (ItemContainer.FindChild("ConversionItem"+i1)).GetComponent<ConversionItem>();
+			ConversionItem item = (ItemContainer.FindChild("ConversionItem"+id)).GetComponent<ConversionItem>();
 			// Only items whose owned count reaches the charge are bought.
 			if (item.curCount >= item.chargeCount)
 				item.Buy();

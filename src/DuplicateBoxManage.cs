@@ -150,7 +150,7 @@ public class DuplicateBoxManage:UIBoxBase
 		SingletonBase<PlayerData>.Instance.StrengthChangeEvent -= ChangStrengthValu;
 	}
 
-	void ChangStrengthValu(int num){
+	void ChangStrengthValu(int newStrength){
 		
 		// The label reads "X n", and Substring(1) leaves " n". int.Parse accepts the leading
 		// space. The tween starts from the value currently shown.
@@ -160,14 +160,14 @@ public class DuplicateBoxManage:UIBoxBase
 			curStrength = int.Parse (curStrngthText.text);
 		}
 
-		Debug.Log ("curStrength : " + curStrength +" num: " + num);
+		Debug.Log ("curStrength : " + curStrength +" num: " + newStrength);
 
-		if (curStrength == num)
+		if (curStrength == newStrength)
 			return;
 
 		// The tween animates only the field. The label changes once, when ChangAnim runs after 1
 		// s.
-		DOTween.To (() => curStrength, x => curStrength = x, num, 1f).OnComplete(ChangAnim);	
+		DOTween.To (() => curStrength, x => curStrength = x, newStrength, 1f).OnComplete(ChangAnim);	
 	}
 
 	void ChangAnim(){

@@ -94,12 +94,12 @@ public class GameUpgradePart : MonoBehaviour {
 		}
 	}
 
-	public void ShowFullLevelContent(bool flag)
+	public void ShowFullLevelContent(bool isFullLevel)
 	{
-		FullLevelBtn.SetActive(!flag);
-		FullLevelSprite1.SetActive(flag);
-		UpgradeBtn.SetActive(!flag);
-		FullLevelSprite2.SetActive(flag);
+		FullLevelBtn.SetActive(!isFullLevel);
+		FullLevelSprite1.SetActive(isFullLevel);
+		UpgradeBtn.SetActive(!isFullLevel);
+		FullLevelSprite2.SetActive(isFullLevel);
 	}
 
 	private void UpgradeOnClick()

@@ -17,9 +17,9 @@ public class ItemGroupCheck : MonoBehaviour {
         {
             MonoSingletonBase<CreateItemGroupManage>.Instance.CreateRandomItemGroup();
             isCreated = true;
-            ItemGroup item= col.transform.parent.GetComponent<ItemGroup>();
+            ItemGroup itemGroup= col.transform.parent.GetComponent<ItemGroup>();
             // Current height follows the group just entered.
-            MonoSingletonBase<GameData>.Instance.curHeight = item.height;
+            MonoSingletonBase<GameData>.Instance.curHeight = itemGroup.height;
         }
     }
 

@@ -52,19 +52,19 @@ public class MeiriAchievementBox : UIBoxBase
 				achievementItemTran.localPosition = new Vector3(0, 140 * (1-i), 0);
 				// A row counts as claimed if its id appears in the already-get list. A null list
 				// means nothing has been claimed.
-				bool newGetFlag = false;
+				bool alreadyGet = false;
 				if (meiriAlreadyGet != null)
 				{
 					for (int j = 0; j < meiriAlreadyGet.Length; j++)
 					{
 						if (meiriAlreadyGet[j] == curMeiriAchievementIds[i])
 						{
-							newGetFlag = true;
+							alreadyGet = true;
 							break;
 						}
 					}
 				}
-				achievementItemTran.GetComponent<AchievementItem>().Init(curMeiriAchievementIds[i], i, newGetFlag);
+				achievementItemTran.GetComponent<AchievementItem>().Init(curMeiriAchievementIds[i], i, alreadyGet);
 				
 				ItemTranList.Add(achievementItemTran);
 			}
@@ -77,21 +77,21 @@ public class MeiriAchievementBox : UIBoxBase
 		meiriAlreadyGet = PlayerData.Instance.GetMeiRiAlreadyGet();
 		for (int i = 0; i < ItemTranList.Count;i++)
 		{
-			bool newGetFlag = false;
+			bool alreadyGet = false;
 			if (meiriAlreadyGet != null)
 			{
 				for (int j = 0; j < meiriAlreadyGet.Length; j++)
 				{
 					if (meiriAlreadyGet[j] == curMeiriAchievementIds[i])
 					{
-						newGetFlag = true;
+						alreadyGet = true;
 						break;
 					}
 				}
 			}
 			// Rows are matched by position, so the id list must be at least as long as
 			// ItemTranList.
-			ItemTranList[i].GetComponent<AchievementItem>().Init(curMeiriAchievementIds[i], i, newGetFlag);
+			ItemTranList[i].GetComponent<AchievementItem>().Init(curMeiriAchievementIds[i], i, alreadyGet);
 		}
 		this.GetTotalAchieveCount();
 	}
@@ -118,27 +118,27 @@ public class MeiriAchievementBox : UIBoxBase
 		{
 			for (int i = 0; i < meiriAchievementIds.Length; i++)
 			{
-				bool flag = false;
+				bool alreadyGet = false;
 				if (meiriAlreadyGet != null)
 				{
 					for (int j = 0; j < meiriAlreadyGet.Length; j++)
 					{
 						if (meiriAlreadyGet[j] == meiriAchievementIds[i])
 						{
-							flag = true;
+							alreadyGet = true;
 							break;
 						}
 					}
 				}
-				if (flag)
+				if (alreadyGet)
 				{
 					continue;
 				}
 				// Progress is read by index i, the same as in AchievementItem.Init.
-				int num = (int)PlayerData.Instance.GetMeiRiState(i);
-				int num2 = AchievementData.Instance.GetTargetNum(meiriAchievementIds[i]);
+				int curCount = (int)PlayerData.Instance.GetMeiRiState(i);
+				int targetNum = AchievementData.Instance.GetTargetNum(meiriAchievementIds[i]);
 				
-				if (num >= num2)
+				if (curCount >= targetNum)
 				{
 					totalAchieveCount++;
 				}

@@ -126,8 +126,8 @@ public class MissionState : MonoBehaviour {
 			{
 				// Each star spans a third of the bar. Time thresholds fall (e.g. 60,40,20), so
 				// with one star left and num 50 this gives (60-50)*0.33/20 = 0.165.
-				float progress_temp=(MissionStepCount[missionAlreadyGet-1]-num)*0.33f/(MissionStepCount[missionAlreadyGet-1]-MissionStepCount[missionAlreadyGet]);
-				progress=(missionAlreadyGet-1)*0.33f+progress_temp;
+				float stepProgress=(MissionStepCount[missionAlreadyGet-1]-num)*0.33f/(MissionStepCount[missionAlreadyGet-1]-MissionStepCount[missionAlreadyGet]);
+				progress=(missionAlreadyGet-1)*0.33f+stepProgress;
 			}
 			else if(missionAlreadyGet==3)
 			{
@@ -146,8 +146,8 @@ public class MissionState : MonoBehaviour {
 			{
 				// Example: thresholds 10,20,30, one star, num 15 gives 0.33+(15-10)*0.33/10 =
 				// 0.495.
-				float progress_temp=(num-MissionStepCount[missionAlreadyGet-1])*0.33f/(MissionStepCount[missionAlreadyGet]-MissionStepCount[missionAlreadyGet-1]);
-				progress=missionAlreadyGet*0.33f+progress_temp;
+				float stepProgress=(num-MissionStepCount[missionAlreadyGet-1])*0.33f/(MissionStepCount[missionAlreadyGet]-MissionStepCount[missionAlreadyGet-1]);
+				progress=missionAlreadyGet*0.33f+stepProgress;
 			}
 			else
 			{
@@ -170,13 +170,13 @@ public class MissionState : MonoBehaviour {
 			CurMissionCount.text=Mathf.Min(IntNum,MissionStepCount[2])+"/"+MissionStepCount[2].ToString();
 			if(QualitySetting.IsHighQuality&&IntNum>0)
 			{
-				Transform temp00=itemPool.Spawn("UIMissionIcon");
-				temp00.GetComponent<UIMissinAnim>().Anim(new Vector3(-184,190,0),targetArr[0]);
+				Transform missionIcon=itemPool.Spawn("UIMissionIcon");
+				missionIcon.GetComponent<UIMissinAnim>().Anim(new Vector3(-184,190,0),targetArr[0]);
 			}
 		}
-		Vector3 Aoteman=AotemanOriPos+new Vector3(0,(AotemanMaxPos.y-AotemanOriPos.y)*progress,0);
+		Vector3 aotemanPos=AotemanOriPos+new Vector3(0,(AotemanMaxPos.y-AotemanOriPos.y)*progress,0);
 		Vector2 ProgressVec2=new Vector2(ProgressOriLength+(ProgressMaxLength-ProgressOriLength)*progress,Progress.dimensions.y);
-		HOTween.To(AotemanIcon.transform,0.3f,new TweenParms().Prop("localPosition",Aoteman));
+		HOTween.To(AotemanIcon.transform,0.3f,new TweenParms().Prop("localPosition",aotemanPos));
 		HOTween.To(Progress,0.3f,new TweenParms().Prop("dimensions",ProgressVec2));
 
 

@@ -231,13 +231,13 @@ public class ModelBox : UIBoxBase
 
 	}
 
-	void HideSelectPart(float showTime)
+	void HideSelectPart(float hideTime)
 	{
 		SelectLeftContentTran.DOLocalMove(GlobalConst.LeftHidePos,GlobalConst.PlayTime).SetEase(Ease.OutElastic);
 		SelectRightContentTran.DOLocalMove(GlobalConst.RightHidePos,GlobalConst.PlayTime).SetEase(Ease.OutElastic);
 		SelectCenterContentTran.DOLocalMove(GlobalConst.BottomHidePos,GlobalConst.PlayTime).SetEase(Ease.OutElastic);
 		BottomPartTran.DOLocalMove(GlobalConst.BottomHidePos,GlobalConst.PlayTime).SetEase(Ease.OutElastic);
-		Invoke("HideSelectPartCallBack",showTime);
+		Invoke("HideSelectPartCallBack",hideTime);
 	}
 
 	void HideSelectPartCallBack ()
@@ -263,13 +263,13 @@ public class ModelBox : UIBoxBase
 		BottomPartTran.DOLocalMove(Vector3.zero,showTime).SetEase(Ease.OutElastic);
 	}
 
-	void HideUpgradePart(float showTime)
+	void HideUpgradePart(float hideTime)
 	{
-		UpgradeLeftContentTran.DOLocalMove(GlobalConst.LeftHidePos,showTime).SetEase(Ease.OutElastic);
-		UpgradeRightContentTran.DOLocalMove(GlobalConst.RightHidePos,showTime).SetEase(Ease.OutElastic);
-		BottomPartTran.DOLocalMove(GlobalConst.BottomHidePos,showTime).SetEase(Ease.OutElastic);
-		// UpgradePart is deactivated only after the slide-out has had showTime to play.
-		Invoke("HideUpgradePartCallBack",showTime);
+		UpgradeLeftContentTran.DOLocalMove(GlobalConst.LeftHidePos,hideTime).SetEase(Ease.OutElastic);
+		UpgradeRightContentTran.DOLocalMove(GlobalConst.RightHidePos,hideTime).SetEase(Ease.OutElastic);
+		BottomPartTran.DOLocalMove(GlobalConst.BottomHidePos,hideTime).SetEase(Ease.OutElastic);
+		// UpgradePart is deactivated only after the slide-out has had hideTime to play.
+		Invoke("HideUpgradePartCallBack",hideTime);
 	}
 	void HideUpgradePartCallBack ()
 	{

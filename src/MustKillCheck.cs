@@ -16,8 +16,8 @@ public class MustKillCheck : MonoBehaviour
         if (col.CompareTag("Item"))
         {
             // Any collider tagged Item has to carry an ItemBase, or the next call fails.
-            ItemBase temp = col.GetComponent<ItemBase>();
-            temp.MustKillEffect(PlayerController.Instance.curMustkill);
+            ItemBase item = col.GetComponent<ItemBase>();
+            item.MustKillEffect(PlayerController.Instance.curMustkill);
         }
     }
 }

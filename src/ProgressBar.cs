@@ -8,9 +8,9 @@ public class ProgressBar : MonoBehaviour
 
     public void SetProgress(float proportion)
     {	 
-		float value = width * Mathf.Clamp01(proportion);
+		float filledWidth = width * Mathf.Clamp01(proportion);
 		// The mask shrinks as progress grows: width 136 at 0.25 gives 136 - 34 = 102.
-		ProgressMask.size = new Vector2(width - value, ProgressMask.size.y);
+		ProgressMask.size = new Vector2(width - filledWidth, ProgressMask.size.y);
 		base.transform.FindChild("Mask").GetComponent<tk2dUIMask>().Build();
     }
 }

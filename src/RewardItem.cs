@@ -40,10 +40,10 @@ public class RewardItem : MonoBehaviour {
         RewardCountText.text = count;
     }
 
-    public void SetRewardContent(bool flag)
+    public void SetRewardContent(bool showRewardContent)
     {
-        RewardContent.SetActive(flag);
-        countText.gameObject.SetActive(!flag);
+        RewardContent.SetActive(showRewardContent);
+        countText.gameObject.SetActive(!showRewardContent);
     }
 
     /// <summary>

@@ -36,15 +36,15 @@ public class SettingMaterial : MonoBehaviour {
 	{
 		for(int i = 0; i < curveMaterials.Length; i ++)
 		{
-			Material mCMaterial = curveMaterials[i];
-			if (mCMaterial == null)
+			Material curveMaterial = curveMaterials[i];
+			if (curveMaterial == null)
 			{
 				continue;
 			}
 
 			// Each curve material gets its own queue in array order starting at the opaque queue
 			// 2000, so index 1 draws after index 0.
-			mCMaterial.renderQueue = 2000 + i;
+			curveMaterial.renderQueue = 2000 + i;
 		}
 	}
 
@@ -82,14 +82,14 @@ public class SettingMaterial : MonoBehaviour {
 		// 遍历曲线材质
 		for(int i = 0; i < curveMaterials.Length; i ++)
 		{
-			Material mCMaterial = curveMaterials[i];
-			if (mCMaterial == null)
+			Material curveMaterial = curveMaterials[i];
+			if (curveMaterial == null)
 			{
 				continue;
 			}
 
-			mCMaterial.SetVector("_QOffset", offset);
-			mCMaterial.SetFloat("_Brightness", brightness);
+			curveMaterial.SetVector("_QOffset", offset);
+			curveMaterial.SetFloat("_Brightness", brightness);
 		}
     }
 

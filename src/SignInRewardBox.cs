@@ -43,12 +43,12 @@ public class SignInRewardBox : UIBoxBase
             // Reset on every call so a stale true from an earlier init cannot hide the model
             // reward.
             hasModel = false;
-            int[] tempArr = SingletonBase<PlayerData>.Instance.GetModelState();
-            for (int i = 0; i < tempArr.Length; i++)
+            int[] modelStates = SingletonBase<PlayerData>.Instance.GetModelState();
+            for (int i = 0; i < modelStates.Length; i++)
             {
                 // Any owned model whose type code is 7 counts as already having the special model,
                 // not just model 701.
-                if (IDTool.GetModelType(tempArr[i]) == 7)
+                if (IDTool.GetModelType(modelStates[i]) == 7)
                 {
                     hasModel = true;
                     break;

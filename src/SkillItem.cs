@@ -40,7 +40,7 @@ public class SkillItem : MonoBehaviour
         //设置技能等级
 		skillLevel = SkillId % 100;
         //获取技能的id
-		int tempSkillId = SkillId/100*100;
+		int baseSkillId = SkillId/100*100;
         // Five stars, two levels per star.
         for (int i = 0; i < MaxSkillLevel / 2; i++)
         {
@@ -84,20 +84,20 @@ public class SkillItem : MonoBehaviour
 
             UpgradeBtText.text = "升级";
             //获取技能升级数据 
-            int[] tempArr = SkillData.Instance.GetUpgradeCount(tempSkillId);
+            int[] upgradeCounts = SkillData.Instance.GetUpgradeCount(baseSkillId);
             //获取升级所需要的数量
-            UpgradeTypeCount = tempArr[skillLevel];
+            UpgradeTypeCount = upgradeCounts[skillLevel];
             //设置升级数量显示
             CostCount.text = UpgradeTypeCount.ToString();
             
         }
 		
 		// 设置技能图标
-		SkillIcon.SetSprite(SkillData.Instance.GetSkillIcon(tempSkillId));
+		SkillIcon.SetSprite(SkillData.Instance.GetSkillIcon(baseSkillId));
 		// 设置技能描述
-		SkillDesc.text = SkillData.Instance.GetSkillDesc(tempSkillId);
+		SkillDesc.text = SkillData.Instance.GetSkillDesc(baseSkillId);
 		// 设置技能的名字
-		SkillIconName.text = SkillData.Instance.GetSkillName(tempSkillId);
+		SkillIconName.text = SkillData.Instance.GetSkillName(baseSkillId);
 	}
     /// <summary>
     /// 升级技能

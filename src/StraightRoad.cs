@@ -72,15 +72,15 @@ public class StraightRoad : RoadBase
         if (isOpen)
         {
             // With decoration open, the group suffix is always 99 regardless of road group.
-            int randomMax = 99;
+            int openGroupSuffix = 99;
 			
 			switch (sceneType)
 			{
 			case SceneType.Forest:
-				buildingName = "ForestGroup_" + randomMax;
+				buildingName = "ForestGroup_" + openGroupSuffix;
 				break;
 			case SceneType.Desert:
-				buildingName = "DesertGroup_" + randomMax;
+				buildingName = "DesertGroup_" + openGroupSuffix;
 				break;
 			}
 

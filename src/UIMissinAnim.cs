@@ -24,12 +24,12 @@ public class UIMissinAnim : MonoBehaviour
         if (UICamera == null)
             UICamera = GameObject.FindWithTag("UICamera").GetComponent<Camera>();
 
-        Vector3 target = MainCamera.WorldToScreenPoint(PlayerController.Instance.transform.position);
+        Vector3 playerScreenPos = MainCamera.WorldToScreenPoint(PlayerController.Instance.transform.position);
 
         // Depth 0 places the point on the UI camera's own plane. For an orthographic UI camera,
         // only x and y matter.
-        target.z = 0;
-        this.transform.position = UICamera.ScreenToWorldPoint(target);
+        playerScreenPos.z = 0;
+        this.transform.position = UICamera.ScreenToWorldPoint(playerScreenPos);
         icon.SetSprite(missionIconSprite);
         // Kill any tween still running on this transform so a reused icon does not get two
         // competing moves.

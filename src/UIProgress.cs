@@ -12,13 +12,13 @@ public class UIProgress : MonoBehaviour
 	protected float countValue;
 
 
-	public void StartCountDown(float maxValueTemp)
+	public void StartCountDown(float seconds)
 	{
 		gameObject.SetActive(true);
 		// Stopping first makes a repeat call restart the countdown instead of running two.
 		StopCoroutine("CountDown");
-		maxValue = maxValueTemp;
-		countValue = maxValueTemp;
+		maxValue = seconds;
+		countValue = seconds;
 		StartCoroutine("CountDown");
 	}
 

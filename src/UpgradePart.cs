@@ -95,11 +95,11 @@ public class UpgradePart : MonoBehaviour {
     }
 
 
-    public void ShowFullLevelContent(bool flag) {
-        FullLevelBtn.SetActive(!flag);
-        FullLevelSprite1.SetActive(flag);
-        UpgradeBtn.SetActive(!flag);
-        FullLevelSprite2.SetActive(flag);
+    public void ShowFullLevelContent(bool isFullLevel) {
+        FullLevelBtn.SetActive(!isFullLevel);
+        FullLevelSprite1.SetActive(isFullLevel);
+        UpgradeBtn.SetActive(!isFullLevel);
+        FullLevelSprite2.SetActive(isFullLevel);
     }
 
     void UpgradeOnClick() {
